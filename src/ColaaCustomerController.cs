@@ -231,6 +231,7 @@ public class ColaaCustomerController : MonoBehaviour {
 	}
 
 	public void receiveOrder(UnityScript.Lang.Array _getOrder) {
+		detectInequality = false; // each order is judged on its own
 		// A length mismatch counts as wrong. Otherwise the IDs are compared position by position,
 		// so the same ingredients in a different order are also wrong.
 		if(productIngredientsIDs.Length == _getOrder.length) {

@@ -113,7 +113,7 @@ public class FriedCustomerController : MonoBehaviour
 		}	
 
         // The distance check runs only while delivery is allowed and a fries packet exists.
-        if(ColaContrtoller.canDeliver == true && fries != null)
+        if(FriesController.canDeliver == true && fries != null)
 		{
             checkDistanceToDelivery();
 		}	
@@ -260,6 +260,7 @@ public class FriedCustomerController : MonoBehaviour
 	/// </summary>
 	public virtual void receiveOrder(UnityScript.Lang.Array _getOrder)//When the customer receives an order!////
 	{
+		detectInequality = false; // each order is judged on its own
 		var order  = productIngredientsIDs;
 		if(order.Length ==_getOrder.length)
 		{

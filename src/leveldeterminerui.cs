@@ -32,6 +32,18 @@ public partial class leveldeterminerui : MonoBehaviour {
 	public virtual void  Start (){
 		LevelUnlocker();
 	}
+	/// <summary>
+	/// Marks every level up to the highest reached (PlayerPrefs "X", at least level 1) with the red
+	/// sprite; the others keep theirs.
+	/// </summary>
+	public virtual void  LevelUnlocker (){
+		Image[] levels = { level1, level2, level3, level4, level5, level6, level7, level8, level9, level10, level11, level12 };
+		int reached = PlayerPrefs.GetInt("X");
+		if (reached < 1)
+			reached = 1;
+		for (int i = 0; i < reached && i < levels.Length; i++)
+			levels[i].sprite = redimage;
+	}
 
 	public virtual void Main (){}
 }

@@ -46,6 +46,7 @@ public class menuui : MonoBehaviour {
 		mAudioSource.Pause();
 	}
 	public virtual void  rateus (  )  {
+		Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
 	}
 	public virtual void  moreapps (  )  {
 		Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
