@@ -61,7 +61,7 @@ public static class Host
 
 	static void Press(string name)
 	{
-		Button button = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.enabled);
+		Button button = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.enabled && b.GetComponent<Image>()?.enabled != false);
 		if (button == null) { Console.WriteLine("no button: " + name); return; }
 		button.onClick.Invoke();
 		Frames(1, Input.mousePosition, false);

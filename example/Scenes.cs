@@ -73,8 +73,10 @@ public static class Scenes
 		});
 		Sound(menu.gameObject);
 		Btn("Play", 0, 0, mainCanvas.transform, menu.playgame);
-		menu.soundon = Btn("Sound on", -5, 3, mainCanvas.transform, menu.soundsOn);
-		menu.soundoff = Btn("Sound off", -4, 3, mainCanvas.transform, menu.soundsOff);
+		Btn("Sound on", -5, 3, mainCanvas.transform, menu.soundsOn);
+		Btn("Sound off", -4, 3, mainCanvas.transform, menu.soundsOff);
+		menu.soundon = Img("sound on icon", -4.5f, 2.2f, "sound on", mainCanvas.transform);
+		menu.soundoff = Img("sound off icon", -4.5f, 2.2f, "sound off", mainCanvas.transform);
 		Btn("Rate us", 4, -3, mainCanvas.transform, menu.rateus);
 		Btn("More apps", 5, -3, mainCanvas.transform, menu.moreapps);
 		Btn("Select level", 0, -1, selection.transform, menu.selectlevel);
