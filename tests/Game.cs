@@ -48,16 +48,19 @@ public class Game
 
 	public void Tap(GameObject go) => Run($"tap {At(go)}");
 
-	/// <summary>Waits until a customer sits in the named seat and is waiting.</summary>
-	public GameObject Seated(string seat)
+	static readonly string[] CustomerTags = { "ColaCustomer", "firstcustomer", "customer", "friesCustomer", "secondarycustomer" };
+
+	/// <summary>Waits until a customer (in the named seat, if one is named) sits and waits for its order.</summary>
+	public GameObject Waiting(string seat = null)
 	{
 		for (int i = 0; i < 60 * 50; i++)
 		{
-			GameObject customer = Find(seat);
-			if (customer != null && ((MonoBehaviour)customer.GetComponent(typeof(MonoBehaviour))).enabled) return customer;
+			GameObject customer = CustomerTags.SelectMany(GameObject.FindGameObjectsWithTag).FirstOrDefault(c =>
+				(seat == null || c.name == seat) && Scene.Script(c).enabled && c.transform.GetChild(0).gameObject.activeSelf);
+			if (customer != null) return customer;
 			Run("wait 0.02");
 		}
-		throw new Exception("no customer sat in " + seat);
+		throw new Exception("no customer is waiting");
 	}
 
 	/// <summary>Plate, patty, cooked patty on the plate: a one-patty burger.</summary>
@@ -67,6 +70,27 @@ public class Game
 		Carry(Tagged("CookieMania").transform.GetChild(1).gameObject, Tagged("serverPlate"));
 	}
 
+	/// <summary>Serves the first waiting cola or burger customer, if any, and collects the coins.</summary>
+	public void ServeNext()
+	{
+		GameObject customer = CustomerTags.Take(2).SelectMany(GameObject.FindGameObjectsWithTag)
+			.FirstOrDefault(c => Scene.Script(c).enabled && c.transform.GetChild(0).gameObject.activeSelf);
+		if (customer != null && customer.tag == "ColaCustomer" && Tagged("Cola") != null)
+			Carry(Tagged("Cola"), customer);
+		else if (customer != null && customer.tag == "firstcustomer")
+		{
+			MakeBurger();
+			Drag(Tagged("serverPlateDummy"), customer);
+		}
+		Run("wait 0.5");
+		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("finalcoin")) Tap(coin);
+	}
+
+	public void ServeUntilTheEnd()
+	{
+		while (!Output.Contains("game is finished")) ServeNext();
+	}
+
 	public int Count(string text) => Output.Split('\n').Count(l => l.Trim() == text);
 }
 
@@ -74,6 +98,7 @@ public static class Scene
 {
 	public static MainGameController Controller => Game.Find("GameController").GetComponent<MainGameController>();
 	public static MonoBehaviour Script(GameObject customer) => (MonoBehaviour)customer.GetComponent(typeof(MonoBehaviour));
+	public static gameplayui UI => Game.Find("UIHandler").GetComponent<gameplayui>();
 	public static coins Coin => Game.Tagged("finalcoin")?.GetComponent<coins>();
 	public static bool Active(string name) => Game.Find(name) != null;
 }

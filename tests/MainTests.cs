@@ -35,7 +35,7 @@ public class MainTests
 		Assert.StartsWith("face ", first.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.False(Scene.Script(first).enabled);
 		Assert.False(Scene.Controller.availableSeatForCustomers[1]);
-		game.Seated("Left1");
+		game.Waiting("Left1");
 		Assert.True(first.transform.GetChild(0).gameObject.activeSelf);
 		Assert.True(first.transform.GetChild(2).gameObject.activeSelf);
 		Assert.Null(Game.Find("Left2"));
@@ -48,7 +48,7 @@ public class MainTests
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
-		GameObject customer = game.Seated("Left1");
+		GameObject customer = game.Waiting("Left1");
 		Transform faces = customer.transform.GetChild(1);
 		game.Run("wait 15");
 		Assert.True(faces.GetChild(1).gameObject.activeSelf);
@@ -119,7 +119,7 @@ public class MainTests
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
-		GameObject customer = game.Seated("Left1");
+		GameObject customer = game.Waiting("Left1");
 		game.MakeBurger();
 		game.Drag(Game.Tagged("serverPlateDummy"), customer);
 		game.Run("wait 0.1");
@@ -133,5 +133,205 @@ public class MainTests
 		game.Run("wait 3.5");
 		Assert.True(customer == null);
 		Assert.True(Scene.Controller.availableSeatForCustomers[1]);
+	}
+}
+
+public class MainTests2
+{
+	[Fact]
+	public void G8_ColaGoesBackOrIsPaidForAndANewOneComes()
+	{
+		var game = new Game();
+		game.StartLevel(1, 2);
+		GameObject customer = game.Waiting("Right2");
+		GameObject cola = Game.Tagged("Cola");
+		string home = Game.At(cola);
+		game.Carry(cola, Game.Find("seat 2"));
+		Assert.Equal(home, Game.At(cola));
+		game.Run("wait 0.3");
+		game.Carry(cola, customer);
+		Assert.Equal(20, Scene.Coin.money);
+		Assert.Null(Game.Tagged("Cola"));
+		game.Run("wait 5.1");
+		Assert.NotNull(Game.Tagged("Cola"));
+		Assert.Equal(2, game.Count("sound: cola ready"));
+	}
+
+	[Fact]
+	public void G9_ChipsCookAndFriesArePaidFor()
+	{
+		var game = new Game();
+		game.StartLevel(4, 10);
+		GameObject customer = game.Waiting("Right2");
+		game.Run("press Chips");
+		Assert.Equal(0.5f, Game.Find("Chips").GetComponent<Image>().color.a);
+		game.Run("wait 5");
+		Assert.Contains("sound: chips button\nsound: fries ready", game.Output.Replace("\r", ""));
+		Assert.Equal(1f, Game.Find("Chips").GetComponent<Image>().color.a);
+		game.Carry(Game.Tagged("friesPacket"), customer);
+		Assert.Equal(25, Scene.Coin.money);
+		game.Run("wait 0.1");
+		Assert.True(Scene.Controller.chipslimit);
+	}
+
+	[Fact]
+	public void G10_TwoItemCustomerPaysOnlyWhenBothCame()
+	{
+		var game = new Game();
+		game.StartLevel(2, 4);
+		GameObject customer = game.Waiting("Right2");
+		game.Carry(Game.Tagged("Cola"), customer);
+		Assert.Contains("Order not Completed Yet!", game.Output);
+		Assert.Null(Scene.Coin);
+		game.MakeBurger();
+		game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		Assert.Equal(50, Scene.Coin.money);
+	}
+
+	[Fact]
+	public void G11_WrongPlateIsRefusedAndTheRightOneLaterTaken()
+	{
+		var game = new Game();
+		game.StartLevel(4, 4);
+		GameObject customer = game.Waiting("Right2");
+		game.Run("press Plate");
+		game.Carry(Game.Find("ketchup(Clone)"), Game.Tagged("serverPlate"));
+		game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		Assert.Contains("Order not Completed Yet!", game.Output);
+		Assert.NotNull(Game.Tagged("serverPlateDummy"));
+		Assert.True(customer.transform.GetChild(0).gameObject.activeSelf);
+		game.Run("wait 0.3");
+		game.Drag(Game.Tagged("serverPlateDummy"), Game.Tagged("trashbin"));
+		game.Run("press Chips", "wait 5");
+		game.Carry(Game.Tagged("friesPacket"), customer);
+		game.MakeBurger();
+		game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		Assert.NotNull(Scene.Coin);
+	}
+
+	[Fact]
+	public void G12_TrashTakesThePlateTheFriesAndTheCola()
+	{
+		var game = new Game();
+		game.StartLevel(4, 1);
+		game.Run("wait 5.1", "press Plate", "press Chips");
+		game.Carry(Game.Find("ketchup(Clone)"), Game.Tagged("serverPlate"));
+		game.Drag(Game.Tagged("serverPlateDummy"), Game.Tagged("trashbin"));
+		Assert.Equal(1, game.Count("sound: trash"));
+		Assert.Null(Game.Tagged("serverPlateDummy"));
+		Assert.Equal((0, 0), (MainGameController.deliveryQueueItems, MainGameController.deliveryQueueItemsContent.length));
+		Assert.True(Scene.Controller.platelimit);
+		game.Run("wait 5");
+		game.Carry(Game.Tagged("friesPacket"), Game.Tagged("trashbin"));
+		Assert.Null(Game.Tagged("friesPacket"));
+		Assert.True(Scene.Controller.chipslimit);
+		game.Carry(Game.Tagged("Cola"), Game.Tagged("trashbin"));
+		Assert.Null(Game.Tagged("Cola"));
+		Assert.Equal(3, game.Count("sound: trash"));
+		game.Run("wait 5.1");
+		Assert.NotNull(Game.Tagged("Cola"));
+	}
+
+	[Fact]
+	public void G13_TappingACoinAddsItsAmountAndShowsItRising()
+	{
+		var game = new Game();
+		game.StartLevel(1, 3);
+		GameObject customer = game.Waiting("Left1");
+		game.MakeBurger();
+		game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		game.Tap(Game.Tagged("finalcoin"));
+		Assert.Equal(30, MainGameController.totalMoneyMade);
+		Assert.Contains("sound: coin", game.Output);
+		Assert.Null(Game.Tagged("finalcoin"));
+		Assert.Equal(("$30", "30", "30"), (Game.Find("money").GetComponent<TextMesh>().text, Game.Text("coins"), Scene.UI.earnings.text));
+		GameObject rising = Game.Find("money text(Clone)");
+		Assert.Equal("$30", rising.GetComponent<TextMesh>().text);
+		float y = rising.transform.position.y;
+		game.Run("wait 0.5");
+		Assert.True(rising.transform.position.y > y);
+		game.Run("wait 4");
+		Assert.True(rising == null);
+	}
+
+	[Fact]
+	public void G14_HudShowsClockMoneyAndCounts()
+	{
+		var game = new Game();
+		game.StartLevel(1, 1);
+		game.Run("wait 4.5");
+		int left = Mathf.CeilToInt(300 - Time.time);
+		Assert.Equal($"{left / 60:00} : {left % 60:00}", Game.Find("clock").GetComponent<TextMesh>().text);
+		Assert.Equal(("$0", "$0"), (Game.Find("money").GetComponent<TextMesh>().text, Game.Find("mission").GetComponent<TextMesh>().text));
+		Assert.Equal(("8", "0", "0", "0"), (Game.Text("customers left"), Game.Text("tips"), Game.Text("served"), Game.Text("lost")));
+		Assert.Equal(0f, Game.Find("star bar").transform.localScale.x);
+	}
+
+	[Fact]
+	public void G15_PauseStopsGameTimeAndTheFryingSound()
+	{
+		var game = new Game();
+		game.StartLevel(1, 3);
+		var customer = (InitialCustomerController)Scene.Script(game.Waiting("Left1"));
+		game.Run("press Pause");
+		Assert.True(Scene.Active("pause canvas"));
+		Assert.Contains("sound paused: frying", game.Output);
+		float fill = customer.shaderfillproperty;
+		game.Run("wait 5");
+		Assert.Equal(fill, customer.shaderfillproperty);
+		game.Run("press Resume", "wait 1");
+		Assert.Contains("sound resumed: frying", game.Output);
+		Assert.False(Scene.Active("pause canvas"));
+		Assert.True(customer.shaderfillproperty < fill);
+	}
+
+	[Fact]
+	public void G16_RestartResetsTheMoneyAndMainMenuAsksForTheAd()
+	{
+		var game = new Game();
+		game.StartLevel(2, 4);
+		game.Waiting("Right2");
+		game.Carry(Game.Tagged("Cola"), Game.Find("Right2"));
+		game.MakeBurger();
+		game.Drag(Game.Tagged("serverPlateDummy"), Game.Find("Right2"));
+		game.Tap(Game.Tagged("finalcoin"));
+		Assert.Equal(50, MainGameController.totalMoneyMade);
+		game.Run("press Pause", "press Restart", "wait 4.1");
+		Assert.Equal(2, game.Count("scene: main"));
+		Assert.Equal(("140", 0), (Scene.UI.goaltext.text, MainGameController.totalMoneyMade));
+		game.Run("press Pause", "press Main menu");
+		Assert.Equal("menu", Engine.loadedScene);
+		Assert.Contains("ad stand-in: no ad is shown (back to main menu screen)", game.Output);
+	}
+
+	[Fact]
+	public void G17_LevelLostWhenEveryCustomerLeftUnserved()
+	{
+		var game = new Game();
+		game.StartLevel(1, 2);
+		while (!game.Output.Contains("game is finished")) game.Run("wait 1");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("ColaCustomer"));
+		Assert.Contains("ad stand-in: no ad is shown (game complete screen)", game.Output);
+		Assert.Contains("sound: objective failed", game.Output);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("finalcoin"));
+		game.Run("wait 4");
+		Assert.True(Scene.Active("level end canvas"));
+		Assert.False(Game.Find("Next level").GetComponent<Image>().enabled);
+		Assert.Equal("8", Game.Text("lost"));
+	}
+
+	[Fact]
+	public void G18_WonLevelOpensTheNextOne()
+	{
+		var game = new Game();
+		game.StartLevel(1, 3);
+		game.ServeUntilTheEnd();
+		game.Run("wait 2.5");
+		Assert.True(MainGameController.totalMoneyMade >= 120);
+		Assert.Contains("sound: objective complete", game.Output);
+		Assert.True(Scene.Active("fireworks"));
+		game.Run("wait 1.5", "press Next level", "wait 0.1");
+		Assert.Equal((2, 2), (leveldeterminerui.currentLevel, PlayerPrefs.GetInt("X")));
+		Assert.Equal("140", Game.Text("goal"));
 	}
 }
