@@ -9,8 +9,10 @@ using Object = UnityEngine.Object;
 
 public static class Host
 {
-	public static void Main()
+	/// <summary>An optional argument seeds the customer and seat picks, so that a session repeats.</summary>
+	public static void Main(string[] args)
 	{
+		if (args.Length > 0) UnityEngine.Random.InitState(int.Parse(args[0]));
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null && Run(line)) { }
