@@ -65,7 +65,8 @@ public static class Host
 	{
 		Button button = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.enabled && b.GetComponent<Image>()?.enabled != false);
 		if (button == null) { Console.WriteLine("no button: " + name); return; }
-		button.onClick.Invoke();
+		try { button.onClick.Invoke(); }
+		catch (Exception e) { Engine.Report(e); }
 		Frames(1, Input.mousePosition, false);
 	}
 

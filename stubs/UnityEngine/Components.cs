@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static float timeScale = 1;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 
 	public struct Touch
 	{

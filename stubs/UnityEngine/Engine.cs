@@ -161,6 +161,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
 		}
 
-		static void Report(Exception e) => Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+		/// <summary>Prints a script's exception, as the engine's console does; the frame goes on.</summary>
+		public static void Report(Exception e) => Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
 	}
 }

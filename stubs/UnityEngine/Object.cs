@@ -20,8 +20,6 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
-		public static Object Instantiate(Object original) => Instantiate(original, ((GameObject)original).transform.position, Quaternion.Euler(0, 0, 0));
-
 		/// <summary>Clones a GameObject with its children and components, then wakes the clone.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
