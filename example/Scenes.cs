@@ -18,7 +18,7 @@ public static class Scenes
 
 	static GameObject Obj(string name, float x, float y, Transform parent = null, string tag = null, bool active = true)
 	{
-		var go = new GameObject(name, parent == canvas || parent?.GetType() == typeof(RectTransform) ? new[] { typeof(RectTransform) } : new Type[0]);
+		var go = new GameObject(name, parent is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
 		go.transform.parent = parent;
 		go.transform.position = new Vector3(x, y, 0);
 		if (tag != null) go.tag = tag;
@@ -39,11 +39,14 @@ public static class Scenes
 	static BoxCollider Box(GameObject go, float size = 0.8f) => Add<BoxCollider>(go, b => b.size = new Vector3(size, size, size));
 	static SpriteRenderer Look(GameObject go, string sprite) => Add<SpriteRenderer>(go, r => r.sprite = S(sprite));
 
+	/// <summary>A world-space canvas: 100 px a unit, like the camera.</summary>
 	static GameObject Canvas(string name, bool active = true)
 	{
-		canvas = Obj(name, 0, 0, null, null, active).transform;
+		var go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(active);
+		canvas = go.transform;
 		canvas.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-		return canvas.gameObject;
+		return go;
 	}
 
 	static Image Img(string name, float x, float y, string sprite, Transform parent = null, bool active = true) =>
@@ -62,8 +65,8 @@ public static class Scenes
 	static void Menu()
 	{
 		GameObject mainCanvas = Canvas("Main canvas");
-		GameObject selection = Obj("Selection canvas", 0, 0, null, null, false);
-		GameObject levelSelection = Obj("Level selection canvas", 0, 0, null, null, false);
+		GameObject selection = Canvas("Selection canvas", false);
+		GameObject levelSelection = Canvas("Level selection canvas", false);
 		menuui menu = Add<menuui>(Obj("MenuUI", 0, 0), m =>
 		{
 			m.mainCanvas = mainCanvas;
@@ -224,8 +227,9 @@ public static class Scenes
 		GameObject uiHandler = Obj("UIHandler", 0, 0);
 		gameplayui ui = Add<gameplayui>(uiHandler);
 		Sound(uiHandler);
-		Add<finalSounds>(Obj("finalsounds", 0, 0), f => { f.objectivecompleteClip = Clip("objective complete"); f.objectivefailedClip = Clip("objective failed"); });
-		Sound(GameObject.Find("finalsounds"));
+		GameObject finalsounds = Obj("finalsounds", 0, 0);
+		Add<finalSounds>(finalsounds, f => { f.objectivecompleteClip = Clip("objective complete"); f.objectivefailedClip = Clip("objective failed"); });
+		Sound(finalsounds);
 		Add<AdInitializer>(Obj("AdInitializer", 0, 0));
 		Add<Levelsjava>(Obj("Levels", 0, 0));
 		TextMesh Mesh(string name, float x) { GameObject go = Obj(name, x, 3.3f); Add<Renderer>(go); return Add<TextMesh>(go); }

@@ -54,7 +54,6 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear();
 			Time.now = 0; Time.timeScale = 1; frameCount = 0;
 			Input.SetPointer(Vector3.zero, false);
-			Input.SetPointer(Vector3.zero, false);
 			Load(scene);
 		}
 
