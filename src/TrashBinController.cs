@@ -16,7 +16,7 @@ public class TrashBinController : MonoBehaviour
 		isCloseEnoughToTrashbinPattie = isCloseEnough("burnedCookie");
 	}
 
-	public virtual bool isCloseEnough(string itemTag)
+	private bool isCloseEnough(string itemTag)
 	{
 		GameObject[] items = GameObject.FindGameObjectsWithTag(itemTag);
 		for (int i = 0; i < items.Length; i++)
