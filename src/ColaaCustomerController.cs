@@ -155,7 +155,8 @@ public class ColaaCustomerController : MonoBehaviour {
 		// point. So Update sees it false by the next frame and only one drain loop is ever
 		// started.
 		patienceBarSliderFlag = false;
-		while(shaderfillproperty > 0) {
+		// A served customer is leaving, and the drain stops there.
+		while(shaderfillproperty > 0 && !isLeaving) {
 			
 			// Per frame this drains 0.02 / customerPatience × deltaTime × targetFrameRate, so the
 			// rate in real seconds does not depend on the actual frame rate. With patience 30 and

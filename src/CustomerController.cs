@@ -229,7 +229,8 @@ public class CustomerController : MonoBehaviour {
 		patienceBarSliderFlag = false;
 		
 		//moving animation
-		while (shaderfillproperty > 0)
+		// A served customer is leaving, and the drain stops there.
+		while (shaderfillproperty > 0 && !isLeaving)
 		{
 		
 		// Each frame drains 0.02 / customerPatience scaled by deltaTime × targetFrameRate, so the
@@ -323,10 +324,12 @@ public class CustomerController : MonoBehaviour {
                 if(productIngredientsIDs.Length == _getOrder.length && receivedfirstorder == false)  
                 {
                         int length = productIngredientsIDs.Length;
-                        
+                        bool same = true;
                         for (int i = 0; i < length; i++)
                         {
-                                if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i]))
+                                // Received only when every ingredient matches its position.
+                                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i]);
+                                if(same && i == length - 1)
                                 {
                                         Debug.Log("First Order Received!");
                                         receivedfirstorder = true;
@@ -339,10 +342,11 @@ public class CustomerController : MonoBehaviour {
                 if(secondaryproductIngredientsIDs.Length == _getOrder.length && receivedsecondorder == false)
                 {
                         int length = secondaryproductIngredientsIDs.Length;
-
+                        bool same = true;
                         for (int i = 0; i < length; i++)
                         {
-                                if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(secondaryproductIngredientsIDs[i], _getOrder[i]))
+                                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(secondaryproductIngredientsIDs[i], _getOrder[i]);
+                                if(same && i == length - 1)
                                 {
                                         Debug.Log("Second Order Received!");
                                         receivedsecondorder = true;

@@ -178,7 +178,8 @@ public class FriedCustomerController : MonoBehaviour
 		// This is cleared before the first yield, and StartCoroutine runs the body up to that
 		// yield at once, so Update never starts a second copy.
 		patienceBarSliderFlag = false;
-		while(shaderfillproperty > 0)
+		// A served customer is leaving, and the drain stops there.
+		while(shaderfillproperty > 0 && !isLeaving)
 		{
 			// The step is scaled by deltaTime times targetFrameRate, so the drain per second does
 			// not depend on the actual frame rate. With patience 30 and a target of 60 it drains

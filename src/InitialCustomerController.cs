@@ -175,7 +175,8 @@ public class InitialCustomerController : MonoBehaviour
     {
         bool boolean = true;
         patienceBarSliderFlag = false;
-        while (shaderfillproperty>0)
+        // A served customer is leaving, and the drain stops there.
+        while (shaderfillproperty>0 && !isLeaving)
         {
             // Scaling by deltaTime times targetFrameRate makes the drain per second independent of
             // the real frame rate. With customerPatience 30 and a target of 60, each second
@@ -205,7 +206,7 @@ public class InitialCustomerController : MonoBehaviour
 
             yield return null;
         }
-        // The bar only reaches this point by running out, since nothing else stops the loop.
+        // Only a bar that ran out goes on; a served customer leaves with some fill left.
         if (shaderfillproperty <= 0)
         {
             patienceBarBG.GetComponent<Renderer>().enabled = false;
@@ -222,8 +223,7 @@ public class InitialCustomerController : MonoBehaviour
                 customerslost = 1;
                 GameObject.Find("UIHandler").GetComponent<gameplayui>().customersLost(customerslost);
             }
-            // leave ignores repeat calls through isLeaving, so a served customer whose bar also
-            // runs out still leaves only once.
+            // leave ignores repeat calls through isLeaving, so the customer leaves only once.
             StartCoroutine(leave());
         }
     }
@@ -258,9 +258,12 @@ public class InitialCustomerController : MonoBehaviour
         // Compares only when the ingredient count matches and no order has been accepted yet.
         if (productIngredientsIDs.Length == _getOrder.length && receivedOrder == false)
         {
+            bool same = true;
             for (int i = 0; i < productIngredientsIDs.Length; i++)
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i]))
+                // Received only when every ingredient matches its position.
+                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i]);
+                if (same && i == productIngredientsIDs.Length - 1)
                 {
                     receivedOrder = true;      
                     int childcountJuice = requestBubble.transform.childCount;

@@ -243,7 +243,8 @@ public class SecondaryCustomerController : MonoBehaviour
         // Cleared on the coroutine's first step, before its first yield, so Update starts this
         // loop only once per customer.
         patienceBarSliderFlag = false;
-        while (shaderfillproperty > 0f)
+        // A served customer is leaving, and the drain stops there.
+        while (shaderfillproperty > 0f && !isLeaving)
         {
             // Each frame removes 0.02 / customerPatience, scaled by deltaTime × targetFrameRate so
             // the drain holds steady when frames run long or short. Example: patience 30 from a
@@ -275,7 +276,7 @@ public class SecondaryCustomerController : MonoBehaviour
             yield return null;
         }
 
-        // The loop only exits with the fill at or below zero, so this is the timeout path.
+        // Only a bar that ran out takes this timeout path; a served customer leaves with fill left.
         if (!(shaderfillproperty > 0f))
         {
             patienceBarBG.GetComponent<Renderer>().enabled = false;
@@ -328,9 +329,12 @@ public class SecondaryCustomerController : MonoBehaviour
         // is accepted once.
         if (array.Length == array3.length && !receivedfirstorder)
         {
+            bool same = true;
             for (int i = 0; i < array.Length; i++)
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[i], array3[i]))
+                // A dish is received only when every ingredient matches its slot.
+                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[i], array3[i]);
+                if (same && i == array.Length - 1)
                 {
                     Debug.Log("First Order Received!");
                     receivedfirstorder = true;
@@ -343,9 +347,11 @@ public class SecondaryCustomerController : MonoBehaviour
 
         if (array2.Length == array3.length && !receivedsecondorder)
         {
+            bool same = true;
             for (int j = 0; j < array2.Length; j++)
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array2[j], array3[j]))
+                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array2[j], array3[j]);
+                if (same && j == array2.Length - 1)
                 {
                     Debug.Log("Second Order Received!");
                     receivedsecondorder = true;

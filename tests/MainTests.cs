@@ -64,6 +64,33 @@ public class MainTests
 		Assert.True(Scene.Controller.availableSeatForCustomers[1]);
 	}
 
+	/// <summary>Each kind of customer, served with under 2 s of patience left, is not also lost.</summary>
+	[Theory]
+	[InlineData(8)]
+	[InlineData(5)]
+	[InlineData(9)]
+	[InlineData(10)]
+	[InlineData(4)]
+	public void G3_ServedAsTheBarRunsOutIsNotAlsoLost(int seed)
+	{
+		var game = new Game();
+		game.StartLevel(4, seed);
+		GameObject customer = game.Waiting();
+		game.Run("wait 20", "press Chips");
+		game.MakeBurger();
+		game.Run("wait 1.2");
+		if (customer.tag == "customer") game.Carry(Game.Tagged("Cola"), customer);
+		if (customer.tag == "secondarycustomer") game.Carry(Game.Tagged("friesPacket"), customer);
+		game.Run("wait 3");
+		if (customer.tag == "ColaCustomer") game.Carry(Game.Tagged("Cola"), customer);
+		else if (customer.tag == "friesCustomer") game.Carry(Game.Tagged("friesPacket"), customer);
+		else game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		Assert.NotNull(Scene.Coin);
+		game.Run("wait 3.5");
+		Assert.True(customer == null);
+		Assert.Equal(("1", "0", "10"), (Game.Text("served"), Game.Text("lost"), Game.Text("customers left")));
+	}
+
 	[Fact]
 	public void G4_PlateOnceAndIngredientsStackOnItOrAreThrownAway()
 	{
@@ -207,6 +234,20 @@ public class MainTests2
 		game.MakeBurger();
 		game.Drag(Game.Tagged("serverPlateDummy"), customer);
 		Assert.NotNull(Scene.Coin);
+	}
+
+	[Fact]
+	public void G11_BurgerWithOnlyOneRightLayerIsRefused()
+	{
+		var game = new Game();
+		game.StartLevel(3, 4);
+		GameObject customer = game.Waiting("Right2");
+		game.Run("press Plate");
+		game.Carry(Game.Find("ketchup(Clone)"), Game.Tagged("serverPlate"));
+		game.Carry(Game.Find("ketchup(Clone)"), Game.Tagged("serverPlate"));
+		game.Drag(Game.Tagged("serverPlateDummy"), customer);
+		Assert.Null(Scene.Coin);
+		Assert.True(customer.transform.GetChild(0).gameObject.activeSelf);
 	}
 
 	[Fact]
