@@ -52,9 +52,8 @@ public class BurnedCookie : MonoBehaviour
 		if (Physics.Raycast (ray, out hitInfo)) {
 			GameObject gameob = hitInfo.transform.gameObject;
 
-			// The tag is tested, not the hit object itself, so hitting any "burnedCookie" object
-			// starts this instance's drag.
-			if (gameob.tag == "burnedCookie") {
+			// Only the cookie pressed starts its drag.
+			if (gameob == gameObject) {
 				Debug.Log ("Burned Cookie is Hit!");
 				Debug.Log ("Value of Delivery : " + canDeliver);
 

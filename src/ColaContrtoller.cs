@@ -77,8 +77,8 @@ public class ColaContrtoller : MonoBehaviour
 		if (Physics.Raycast (ray, out hitInfo)) {
 			GameObject gameob = hitInfo.transform.gameObject;
 
-			// Any object tagged "Cola" starts this instance's drag, not only this one.
-			if (gameob.tag == "Cola") {
+			// Only the cola pressed starts its drag.
+			if (gameob == gameObject) {
 				StartCoroutine( createDeliveryPackage () );
 			}
 		}
@@ -127,8 +127,9 @@ public class ColaContrtoller : MonoBehaviour
 					}
 				}
 
-				// Both this branch and the secondary one run on the same release. A cola can reach
-				// a customer of each kind, and resetPosition is called twice.
+				// Both this branch and the secondary one run on the same release, and resetPosition is
+				// called twice. The cola fills one order: a regular customer gets it only when no cola
+				// customer is in reach.
 				if (delivered) {	// if a customer is within reach, deliver the order to the customer.
 					var deliveredProduct  = new UnityScript.Lang.Array();
 					var x = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
@@ -136,8 +137,8 @@ public class ColaContrtoller : MonoBehaviour
 
 					((ColaaCustomerController)theCustomer.GetComponent (typeof(ColaaCustomerController))).receiveOrder (deliveredProduct);
 					
-					// Destroy waits until frame end, so the secondary branch below can still read
-					// child 0.
+					// Destroy waits until frame end, so resetPosition below still runs on this
+					// cola.
 					if (!ColaaCustomerController.detectInequality) {
 						Destroy (gameObject);
 					}
@@ -147,7 +148,7 @@ public class ColaContrtoller : MonoBehaviour
 					resetPosition ();
 				}
 
-				if (deliveredsecondary) {	// if a secondary customer is within reach, deliver the order to that customer.
+				if (deliveredsecondary && !delivered) {	// if a secondary customer is within reach, deliver the order to that customer.
 					var deliveredProductSecondary  = new UnityScript.Lang.Array();
 					var y = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 					deliveredProductSecondary[0]=y;
@@ -175,8 +176,7 @@ public class ColaContrtoller : MonoBehaviour
 		if (((TrashBinController)trashbin.GetComponent (typeof(TrashBinController))).isCloseEnoughToTrashbin) {
 			playSfx (trashSfx);
 
-			// Destroys the first object found with the "Cola" tag, which need not be this one.
-			Destroy (GameObject.FindGameObjectWithTag("Cola"));	// destroy the parent object as well
+			Destroy (gameObject);	// destroy the parent object as well
 		} else
 		{
 			transform.position = initialPosition;				// return the cola to original position

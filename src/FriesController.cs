@@ -49,8 +49,8 @@ public class FriesController : MonoBehaviour
 		if (Physics.Raycast (ray, out hitInfo)) {
 			GameObject gameob = hitInfo.transform.gameObject;
 
-			// Any object tagged "friesPacket" starts this instance's drag.
-			if (gameob.tag == "friesPacket") {
+			// Only the packet pressed starts its drag.
+			if (gameob == gameObject) {
 				StartCoroutine( createDeliveryPackage () );
 			}
 		}
@@ -112,7 +112,8 @@ public class FriesController : MonoBehaviour
 					}
 				}
 				
-				// Both branches run for one release, and each ends in resetPosition.
+				// Both branches run for one release, and each ends in resetPosition. The packet fills
+				// one order: a secondary customer gets it only when no fries customer is in reach.
 				if (delivered) {	// if a customer is within reach, deliver the order to the customer.
 					var deliveredProduct  = new UnityScript.Lang.Array();
 					var x = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
@@ -120,8 +121,8 @@ public class FriesController : MonoBehaviour
 					
 					((FriedCustomerController)theCustomer.GetComponent (typeof(FriedCustomerController))).receiveOrder (deliveredProduct);
 					
-					// Destroy is deferred to frame end, so child 0 is still readable in the
-					// secondary branch.
+					// Destroy is deferred to frame end, so resetPosition below still runs on this
+					// packet.
 					if (!FriedCustomerController.detectInequality) {
 						Destroy (gameObject);
 					}
@@ -131,7 +132,7 @@ public class FriesController : MonoBehaviour
 					resetPosition ();
 				}
 				
-				if (deliveredsecondary) {	// if a secondary customer is within reach, deliver the order to that customer.
+				if (deliveredsecondary && !delivered) {	// if a secondary customer is within reach, deliver the order to that customer.
 					var deliveredProductSecondary  = new UnityScript.Lang.Array();
 					var y = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 					deliveredProductSecondary[0]=y;
@@ -160,8 +161,7 @@ public class FriesController : MonoBehaviour
         {
 			playSfx (trashSfx);
 
-			// Destroys the first object found with the "friesPacket" tag.
-			Destroy (GameObject.FindGameObjectWithTag("friesPacket"));	// destroy the parent object as well
+			Destroy (gameObject);	// destroy the parent object as well
 		} else
 		{
 			transform.position = initialPosition;				// return the Fries to original position

@@ -202,6 +202,19 @@ public class MainTests2
 	}
 
 	[Fact]
+	public void G9_OnePacketBetweenTwoCustomersFillsOneOrder()
+	{
+		var game = new Game();
+		game.StartLevel(4, 17);
+		game.Waiting("Right1");
+		var secondary = (SecondaryCustomerController)Scene.Script(game.Waiting("Left2"));
+		game.Run("press Chips", "wait 5");
+		game.Run($"drag {Game.At(Game.Tagged("friesPacket"))} 640 420");
+		Assert.NotNull(Scene.Coin);
+		Assert.False(secondary.receivedfirstorder);
+	}
+
+	[Fact]
 	public void G10_TwoItemCustomerPaysOnlyWhenBothCame()
 	{
 		var game = new Game();
