@@ -59,6 +59,11 @@ public class ProductMover : MonoBehaviour
                 followInputPosition();
             }
         }//end of editor section
+        // Looked up before the placement check, which may run on this product's first frame.
+        if (serverPlate == null)
+        {
+            serverPlate = GameObject.FindGameObjectWithTag("serverPlate");
+        }
         // On the first frame with no button and no touch, placement is checked once. canGetDragged
         // and isFinished stop any later drag or recheck.
         if (!Input.GetMouseButton(0) && Input.touches.Length < 1)
@@ -71,10 +76,6 @@ public class ProductMover : MonoBehaviour
                 checkCorrectPlacement();
             }
         }
-        if (serverPlate == null)
-        {
-            serverPlate = GameObject.FindGameObjectWithTag("serverPlate");
-        }
 
         changePlateColor();
     }
@@ -82,7 +83,7 @@ public class ProductMover : MonoBehaviour
     public virtual void changePlateColor()
     {
 
-        if (!IngredientsController.itemIsInHand)
+        if (!IngredientsController.itemIsInHand || serverPlate == null)
         {
             return;
         }
@@ -104,8 +105,8 @@ public class ProductMover : MonoBehaviour
     public virtual void checkCorrectPlacement()
     {
 
-        // if the product is in correct area, fit in the plate, else discard it
-        var distanceForDelivery = Vector3.Distance(serverPlate.transform.position, gameObject.transform.position);
+        // if the product is in correct area, fit in the plate, else discard it (also when there is no plate)
+        var distanceForDelivery = serverPlate == null ? float.PositiveInfinity : Vector3.Distance(serverPlate.transform.position, gameObject.transform.position);
 
         // The product is reparented before counting, so it counts itself: the first ingredient
         // gives a count of 1 and uses prodposone. Above four children no preset applies and the

@@ -96,15 +96,20 @@ public class MainTests
 	{
 		var game = new Game();
 		game.StartLevel(3, 1);
-		game.Run("wait 4", "press Plate", "press Plate");
+		game.Run("wait 4");
+		game.Carry(Game.Find("ketchup(Clone)"), Game.Find("plate spot"));
+		game.Run("press Plate", "press Plate");
 		Assert.Equal(1, game.Count("sound: plate"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("serverPlateDummy"));
 		game.Carry(Game.Find("ketchup(Clone)"), Game.Tagged("serverPlate"));
 		Assert.Equal("1", MainGameController.deliveryQueueItemsContent.ToString());
 		Assert.Equal(1, Game.Find("bottomburger").transform.childCount);
 		game.Carry(Game.Find("ketchup(Clone)"), Game.Find("seat 2"));
+		game.Tap(Game.Find("ketchup(Clone)"));
+		game.Run("wait 0.1");
 		Assert.Equal("1", MainGameController.deliveryQueueItemsContent.ToString());
 		Assert.Single(GameObject.FindGameObjectsWithTag("deliveryQueueItem"));
+		Assert.DoesNotContain("Exception", game.Output);
 	}
 
 	[Fact]
