@@ -170,8 +170,10 @@ public class MainGameController : MonoBehaviour
 	
 	public virtual IEnumerator showburnedPattie()
 	{
+		// Burns only the patty it was started for, not a newer one put on the grill meanwhile.
+		GameObject timedPattie = GameObject.FindGameObjectWithTag("CookieMania");
 		yield return new WaitForSeconds(8);
-		if(pt != null)
+		if(pt != null && pt == timedPattie)
 		{
 			GameObject.FindGameObjectWithTag("CookieMania").transform.GetChild(1).gameObject.SetActive(false);
 			GameObject.FindGameObjectWithTag("CookieMania").transform.GetChild(2).gameObject.SetActive(true);

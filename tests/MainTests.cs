@@ -125,8 +125,12 @@ public class MainTests
 		game.Carry(patty.GetChild(1).gameObject, Game.Tagged("serverPlate"));
 		Assert.Equal("16", MainGameController.deliveryQueueItemsContent.ToString());
 		Assert.Null(Game.Tagged("CookieMania"));
-		game.Run("press Patty");
-		Assert.NotNull(Game.Tagged("CookieMania"));
+		game.Run("press Patty", "wait 4.5");
+		patty = Game.Tagged("CookieMania").transform;
+		Assert.True(patty.GetChild(1).gameObject.activeSelf);
+		Assert.False(patty.GetChild(2).gameObject.activeSelf);
+		game.Run("wait 3.6");
+		Assert.True(patty.GetChild(2).gameObject.activeSelf);
 	}
 
 	[Fact]
