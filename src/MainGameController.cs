@@ -834,11 +834,11 @@ public class MainGameController : MonoBehaviour
 	
 	public virtual void manageClock()
 	{
-		// Time.time counts from app start, not from scene load. Example: gameTimer 300 and
-		// Time.time 12.3 give CeilToInt(287.7) = 288, so 4 minutes and 48 seconds, shown as "04 :
-		// 48".
-		seconds = Mathf.CeilToInt(gameTimer-Time.time)%60;
-		minutes = Mathf.CeilToInt(gameTimer-Time.time)/60;
+		// Counted from this level's load, so a replayed or later level starts afresh. Example:
+		// gameTimer 300 and 12.3 s since the load give CeilToInt(287.7) = 288, so 4 minutes and
+		// 48 seconds, shown as "04 : 48".
+		seconds = Mathf.CeilToInt(gameTimer-Time.timeSinceLevelLoad)%60;
+		minutes = Mathf.CeilToInt(gameTimer-Time.timeSinceLevelLoad)/60;
  
 		remainingTime = string.Format("{0:00} : {1:00}",minutes,seconds);
 	}

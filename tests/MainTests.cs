@@ -323,11 +323,12 @@ public class MainTests2
 		var game = new Game();
 		game.StartLevel(1, 1);
 		game.Run("wait 4.5");
-		int left = Mathf.CeilToInt(300 - Time.time);
-		Assert.Equal($"{left / 60:00} : {left % 60:00}", Game.Find("clock").GetComponent<TextMesh>().text);
+		Assert.Equal("04 : 56", Game.Find("clock").GetComponent<TextMesh>().text);
 		Assert.Equal(("$0", "$0"), (Game.Find("money").GetComponent<TextMesh>().text, Game.Find("mission").GetComponent<TextMesh>().text));
 		Assert.Equal(("8", "0", "0", "0"), (Game.Text("customers left"), Game.Text("tips"), Game.Text("served"), Game.Text("lost")));
 		Assert.Equal(0f, Game.Find("star bar").transform.localScale.x);
+		game.Run("press Pause", "press Restart", "wait 4.5");
+		Assert.Equal("04 : 56", Game.Find("clock").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]

@@ -8,8 +8,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double now;
+		internal static double now, levelLoaded;
 		public static float time => (float)now;
+		public static float timeSinceLevelLoad => (float)(now - levelLoaded);
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
 	}

@@ -66,6 +66,7 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); destroyQueue.Clear();
 			Debug.Log("scene: " + scene);
 			loadedScene = scene;
+			Time.levelLoaded = Time.now;
 			building = true;
 			try { builders[scene](); }
 			finally { building = false; }
