@@ -152,8 +152,8 @@ public class PlateController : MonoBehaviour
 
                 }
 
-                // Each tag is checked on its own, so one release can hand the same queue contents
-                // to customers of all three tags.
+                // Each tag is checked on its own. A customer who takes the order empties the queue,
+                // so a customer checked after it receives an empty order.
                 if (delivered)
                 {
                     GameObject[] DeliveryQueueItems;
@@ -165,9 +165,8 @@ public class PlateController : MonoBehaviour
                     deliveredProduct = MainGameController.deliveryQueueItemsContent;
 
                     ((CustomerController)theCustomer.GetComponent(typeof(CustomerController))).receiveOrder(deliveredProduct);
-                    // The received flag is read from the first object found by tag, which need not
-                    // be theCustomer. go is always true here.
-                    if (((CustomerController)GameObject.FindGameObjectWithTag("customer").GetComponent(typeof(CustomerController))).receivedsecondorder == go)
+                    // The received flag is read from the customer just served. go is always true here.
+                    if (((CustomerController)theCustomer.GetComponent(typeof(CustomerController))).receivedsecondorder == go)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;
@@ -193,7 +192,7 @@ public class PlateController : MonoBehaviour
                     UnityScript.Lang.Array secondarydeliveredProduct = new UnityScript.Lang.Array();
                     secondarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
                     ((SecondaryCustomerController)theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receiveOrder(secondarydeliveredProduct);
-                    if (((SecondaryCustomerController)GameObject.FindGameObjectWithTag("secondarycustomer").GetComponent(typeof(SecondaryCustomerController))).receivedsecondorder == go)
+                    if (((SecondaryCustomerController)theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receivedsecondorder == go)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;
@@ -218,7 +217,7 @@ public class PlateController : MonoBehaviour
                     UnityScript.Lang.Array tertiarydeliveredProduct = new UnityScript.Lang.Array();
                     tertiarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
                     ((InitialCustomerController)theTertiaryCustomer.GetComponent(typeof(InitialCustomerController))).receiveOrder(tertiarydeliveredProduct);
-                    if (((InitialCustomerController)GameObject.FindGameObjectWithTag("firstcustomer").GetComponent(typeof(InitialCustomerController))).receivedOrder == go)
+                    if (((InitialCustomerController)theTertiaryCustomer.GetComponent(typeof(InitialCustomerController))).receivedOrder == go)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;

@@ -429,7 +429,7 @@ public class gameplayui : MonoBehaviour
 		}
 		else if (level == 8)
 		{
-			cutter = 0.06f;
+			cutter = 0.067f;
 			remaininglength = whiteline.transform.localScale.x - cutter;
 			starter = true;
 			firststarprice = 50;
@@ -440,8 +440,6 @@ public class gameplayui : MonoBehaviour
 		}
 		else if (level == 9)
 		{
-			// At level 9 this value (0.0625) is larger than level 8's (0.06), unlike the falling
-			// sequence around it.
 			cutter = 0.0625f;
 			remaininglength = whiteline.transform.localScale.x - cutter;
 			starter = true;
