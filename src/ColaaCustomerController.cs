@@ -141,8 +141,8 @@ public class ColaaCustomerController : MonoBehaviour {
 		myDistance = Vector3.Distance(transform.position, Cola.transform.position);
 
 		// The customer counts as close enough for delivery only when the drink is less than 2
-		// units away.
-		if (myDistance >= 2f) {
+		// units away, and never once it is leaving.
+		if (myDistance >= 2f || isLeaving) {
 			isCloseEnoughToDelivery = false;
 		} else {
 			isCloseEnoughToDelivery = true;

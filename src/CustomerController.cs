@@ -207,8 +207,9 @@ public class CustomerController : MonoBehaviour {
 	
 	public virtual  void checkDistanceToDelivery () {
 		myDistance = Vector3.Distance (transform.position, deliveryPlate.transform.position);
-		// Anything under 2 world units counts as close enough to deliver.
-		if (myDistance >= 2)
+		// Anything under 2 world units counts as close enough to deliver, unless this customer is
+		// leaving.
+		if (myDistance >= 2 || isLeaving)
 		isCloseEnoughToDelivery = false;  
 		else
 		isCloseEnoughToDelivery = true;
@@ -217,7 +218,7 @@ public class CustomerController : MonoBehaviour {
 	
 	public virtual  void  checkDistanceToSecondaryDelivery (){
 		mysecondaryDistance = Vector3.Distance (transform.position, cola.transform.position);
-		if (mysecondaryDistance >= 2)
+		if (mysecondaryDistance >= 2 || isLeaving)
 		isCloseEnoughToDeliverySecondary = false;  
 		else
 		isCloseEnoughToDeliverySecondary = true;

@@ -158,8 +158,9 @@ public class FriedCustomerController : MonoBehaviour
 	public virtual void checkDistanceToDelivery()
 	{
 		myDistance = Vector3.Distance(transform.position, fries.transform.position);
-		// A customer counts as close enough when the packet is within 2 units of it.
-		if(myDistance  >= 2f)
+		// A customer counts as close enough when the packet is within 2 units of it and it is not
+		// leaving.
+		if(myDistance  >= 2f || isLeaving)
 		{
 			isCloseEnoughToDelivery = false;
 		}

@@ -157,8 +157,9 @@ public class InitialCustomerController : MonoBehaviour
     {
         myDistance = Vector3.Distance(transform.position, deliveryPlate.transform.position);
 
-        // A plate counts as in reach when it is closer than 2 world units.
-        if(myDistance < 2)
+        // A plate counts as in reach when it is closer than 2 world units, and never once this
+        // customer is leaving.
+        if(myDistance < 2 && !isLeaving)
         {
             isCloseEnoughToDelivery = true;
         }

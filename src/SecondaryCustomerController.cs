@@ -221,7 +221,8 @@ public class SecondaryCustomerController : MonoBehaviour
     public virtual void checkDistanceToDelivery()
     {
         myDistance = Vector3.Distance(transform.position, deliveryPlate.transform.position);
-        if (!(myDistance >= 2f))
+        // A leaving customer is never in reach.
+        if (!(myDistance >= 2f) && !isLeaving)
             isCloseEnoughToDelivery = true;
         else
             isCloseEnoughToDelivery = false;
@@ -230,7 +231,7 @@ public class SecondaryCustomerController : MonoBehaviour
     public virtual void checkDistanceToSecondaryDelivery()
     {
         mysecondaryDistance = Vector3.Distance(transform.position, fries.transform.position);
-        if (!(mysecondaryDistance >= 2f))
+        if (!(mysecondaryDistance >= 2f) && !isLeaving)
             isCloseEnoughToDeliverySecondary = true;
         else
             isCloseEnoughToDeliverySecondary = false;

@@ -64,14 +64,22 @@ public class MainTests
 		Assert.True(Scene.Controller.availableSeatForCustomers[1]);
 	}
 
-	/// <summary>Each kind of customer, served with under 2 s of patience left, is not also lost.</summary>
+	/// <summary>
+	/// Each kind of customer, served with under 2 s of patience left, is not also lost; once its
+	/// patience ran out it is lost and takes no order on its way out.
+	/// </summary>
 	[Theory]
-	[InlineData(8)]
-	[InlineData(5)]
-	[InlineData(9)]
-	[InlineData(10)]
-	[InlineData(4)]
-	public void G3_ServedAsTheBarRunsOutIsNotAlsoLost(int seed)
+	[InlineData(8, 3, "1", "0")]
+	[InlineData(5, 3, "1", "0")]
+	[InlineData(9, 3, "1", "0")]
+	[InlineData(10, 3, "1", "0")]
+	[InlineData(4, 3, "1", "0")]
+	[InlineData(8, 5, "0", "1")]
+	[InlineData(5, 5, "0", "1")]
+	[InlineData(9, 5, "0", "1")]
+	[InlineData(10, 5, "0", "1")]
+	[InlineData(4, 5, "0", "1")]
+	public void G3_ServedAsTheBarRunsOutIsServedOrLostOnce(int seed, float lastWait, string served, string lost)
 	{
 		var game = new Game();
 		game.StartLevel(4, seed);
@@ -81,14 +89,13 @@ public class MainTests
 		game.Run("wait 1.2");
 		if (customer.tag == "customer") game.Carry(Game.Tagged("Cola"), customer);
 		if (customer.tag == "secondarycustomer") game.Carry(Game.Tagged("friesPacket"), customer);
-		game.Run("wait 3");
+		game.Run("wait " + lastWait);
 		if (customer.tag == "ColaCustomer") game.Carry(Game.Tagged("Cola"), customer);
 		else if (customer.tag == "friesCustomer") game.Carry(Game.Tagged("friesPacket"), customer);
 		else game.Drag(Game.Tagged("serverPlateDummy"), customer);
-		Assert.NotNull(Scene.Coin);
 		game.Run("wait 3.5");
 		Assert.True(customer == null);
-		Assert.Equal(("1", "0", "10"), (Game.Text("served"), Game.Text("lost"), Game.Text("customers left")));
+		Assert.Equal((served, lost, "10"), (Game.Text("served"), Game.Text("lost"), Game.Text("customers left")));
 	}
 
 	[Fact]
