@@ -69,13 +69,13 @@ public class BurnedCookie : MonoBehaviour
 			// is pinned to -0.5.
 			_Pos = Camera.main.ScreenToWorldPoint (Input.mousePosition + new Vector3(0, 100, 0));
 			_Pos.z = -0.5f;
-			transform.position = _Pos + new Vector3(0, 0, 0);
+			transform.position = _Pos;
 
 			// The cookie is half transparent while dragged, and resetPosition puts alpha back to
 			// 1.
-			Color TempAlpha = GetComponent<Renderer>().material.color;
-			float TempAlpha_A = TempAlpha.a = 0.5f;
-			GetComponent<Renderer>().material.color = TempAlpha;
+			Color newColor = GetComponent<Renderer>().material.color;
+			newColor.a = 0.5f;
+			GetComponent<Renderer>().material.color = newColor;
 
 			// A release is seen as no touch and no held left button.
 			if (Input.touches.Length < 1 && !Input.GetMouseButton (0)) {
@@ -104,8 +104,7 @@ public class BurnedCookie : MonoBehaviour
 				if (delivered) {	// if a customer is within reach, deliver the order to the customer.
 					var deliveredProduct  = new UnityScript.Lang.Array();
 					// Needs a ProductMover on child 0. Its factoryID is the only element sent.
-					var x = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
-					deliveredProduct[0]=x;
+					deliveredProduct[0] = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 
 					((FriedCustomerController)theCustomer.GetComponent (typeof(FriedCustomerController))).receiveOrder (deliveredProduct);
 
@@ -136,10 +135,9 @@ public class BurnedCookie : MonoBehaviour
 		{
 			transform.position = initialPosition;				// return the cookie to original position
 			
-			int TempAlpha_A = 1;
-			Color TempAlpha = GetComponent<Renderer>().material.color;
-			TempAlpha.a = TempAlpha_A;
-			GetComponent<Renderer>().material.color = TempAlpha;
+			Color newColor = GetComponent<Renderer>().material.color;
+			newColor.a = 1;
+			GetComponent<Renderer>().material.color = newColor;
 			
 			// Besides blocking new drags for 0.25 s, this ends the running drag loop at its next
 			// while check.

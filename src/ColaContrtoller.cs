@@ -36,8 +36,7 @@ public class ColaContrtoller : MonoBehaviour
 	/// </summary>
 	public virtual void  OnDestroy ()
 	{
-		var check = true;
-		if (((MainGameController)gamecontroller.GetComponent (typeof(MainGameController))).checkcolalimit == check) {
+		if (((MainGameController)gamecontroller.GetComponent (typeof(MainGameController))).checkcolalimit) {
 			createCola(); 
 		}
 	}
@@ -86,8 +85,6 @@ public class ColaContrtoller : MonoBehaviour
 
 	public virtual IEnumerator  createDeliveryPackage ()
 	{
-		var check = true;
-
 		while (canDeliver) {
 			// Shifted 100 pixels up so the cola stays visible above the pointer. z is pinned to
 			// -0.5.
@@ -132,8 +129,7 @@ public class ColaContrtoller : MonoBehaviour
 				// customer is in reach.
 				if (delivered) {	// if a customer is within reach, deliver the order to the customer.
 					var deliveredProduct  = new UnityScript.Lang.Array();
-					var x = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
-					deliveredProduct[0]=x;
+					deliveredProduct[0] = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 
 					((ColaaCustomerController)theCustomer.GetComponent (typeof(ColaaCustomerController))).receiveOrder (deliveredProduct);
 					
@@ -150,13 +146,12 @@ public class ColaContrtoller : MonoBehaviour
 
 				if (deliveredsecondary && !delivered) {	// if a secondary customer is within reach, deliver the order to that customer.
 					var deliveredProductSecondary  = new UnityScript.Lang.Array();
-					var y = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
-					deliveredProductSecondary[0]=y;
+					deliveredProductSecondary[0] = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 					
 					((CustomerController)theSecondaryCustomer.GetComponent (typeof(CustomerController))).receiveOrder (deliveredProductSecondary);
 					
 					// Read after receiveOrder, so it reflects this delivery.
-					if (((CustomerController) theSecondaryCustomer.GetComponent(typeof(CustomerController))).receivedfirstorder == check) {
+					if (((CustomerController) theSecondaryCustomer.GetComponent(typeof(CustomerController))).receivedfirstorder) {
 						Destroy (gameObject);
 					}
 					resetPosition ();

@@ -70,13 +70,11 @@ public class FriesController : MonoBehaviour
 
 	public virtual IEnumerator  createDeliveryPackage ()
 	{
-		var check = true;
-
 		while (canDeliver) {
 			// Held 100 pixels above the pointer, with z pinned to -0.5.
 			_Pos = Camera.main.ScreenToWorldPoint (Input.mousePosition + new Vector3(0, 100, 0));
 			_Pos.z = -0.5f;
-			transform.position = _Pos + new Vector3(0, 0, 0);
+			transform.position = _Pos;
 
 			// A release is seen as no touch and no held left button.
 			if (Input.touches.Length < 1 && !Input.GetMouseButton (0)) {
@@ -116,8 +114,7 @@ public class FriesController : MonoBehaviour
 				// one order: a secondary customer gets it only when no fries customer is in reach.
 				if (delivered) {	// if a customer is within reach, deliver the order to the customer.
 					var deliveredProduct  = new UnityScript.Lang.Array();
-					var x = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
-					deliveredProduct[0]=x;
+					deliveredProduct[0] = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 					
 					((FriedCustomerController)theCustomer.GetComponent (typeof(FriedCustomerController))).receiveOrder (deliveredProduct);
 					
@@ -134,13 +131,12 @@ public class FriesController : MonoBehaviour
 				
 				if (deliveredsecondary && !delivered) {	// if a secondary customer is within reach, deliver the order to that customer.
 					var deliveredProductSecondary  = new UnityScript.Lang.Array();
-					var y = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
-					deliveredProductSecondary[0]=y;
+					deliveredProductSecondary[0] = ((ProductMover)gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(ProductMover))).factoryID;
 					
 					((SecondaryCustomerController)theSecondaryCustomer.GetComponent (typeof(SecondaryCustomerController))).receiveOrder (deliveredProductSecondary);
 					
 					// Checked after receiveOrder, so it reflects this delivery.
-					if (((SecondaryCustomerController) theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receivedfirstorder == check) {
+					if (((SecondaryCustomerController) theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receivedfirstorder) {
 						Destroy (gameObject);
 					}
 					resetPosition ();

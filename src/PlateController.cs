@@ -83,7 +83,6 @@ public class PlateController : MonoBehaviour
     }
     public virtual IEnumerator createDeliveryPackage()
     {
-        bool go = true;
         // Runs once per frame until canDeliver drops or the queue is empty. With an empty queue
         // the plate cannot be picked up at all.
         while (canDeliver && MainGameController.deliveryQueueItems > 0)
@@ -92,11 +91,10 @@ public class PlateController : MonoBehaviour
             // is drawn half transparent while held.
             _Pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             _Pos.z = -0.5f;
-            transform.position = _Pos + new Vector3(0, 0, 0);
-            float alpha;
+            transform.position = _Pos;
 
             Color newColor = GetComponent<Renderer>().material.color;
-            newColor.a = alpha = 0.5f;
+            newColor.a = 0.5f;
 
 
             GetComponent<Renderer>().material.color = newColor;
@@ -156,23 +154,19 @@ public class PlateController : MonoBehaviour
                 // so a customer checked after it receives an empty order.
                 if (delivered)
                 {
-                    GameObject[] DeliveryQueueItems;
-
-                    UnityScript.Lang.Array deliveredProduct = new UnityScript.Lang.Array();
-
                     // This hands over the shared list itself, not a copy. The queue is cleared
                     // only once the customer reports the order as received.
-                    deliveredProduct = MainGameController.deliveryQueueItemsContent;
+                    UnityScript.Lang.Array deliveredProduct = MainGameController.deliveryQueueItemsContent;
 
                     ((CustomerController)theCustomer.GetComponent(typeof(CustomerController))).receiveOrder(deliveredProduct);
-                    // The received flag is read from the customer just served. go is always true here.
-                    if (((CustomerController)theCustomer.GetComponent(typeof(CustomerController))).receivedsecondorder == go)
+                    // The received flag is read from the customer just served.
+                    if (((CustomerController)theCustomer.GetComponent(typeof(CustomerController))).receivedsecondorder)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;
                         MainGameController.deliveryQueueItemsContent.clear();
-                        DeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
-                        for (int i = 0, _c = DeliveryQueueItems.Length; i < _c; i++)
+                        GameObject[] DeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
+                        for (int i = 0; i < DeliveryQueueItems.Length; i++)
                         {
                             Destroy(DeliveryQueueItems[i]);
                         }
@@ -188,17 +182,15 @@ public class PlateController : MonoBehaviour
                 }
                 if (deliveredsecondary)
                 {
-                    GameObject[] SecondaryDeliveryQueueItems;
-                    UnityScript.Lang.Array secondarydeliveredProduct = new UnityScript.Lang.Array();
-                    secondarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
+                    UnityScript.Lang.Array secondarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
                     ((SecondaryCustomerController)theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receiveOrder(secondarydeliveredProduct);
-                    if (((SecondaryCustomerController)theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receivedsecondorder == go)
+                    if (((SecondaryCustomerController)theSecondaryCustomer.GetComponent(typeof(SecondaryCustomerController))).receivedsecondorder)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;
                         MainGameController.deliveryQueueItemsContent.clear();
-                        SecondaryDeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
-                        for (int i = 0, _c = SecondaryDeliveryQueueItems.Length; i < _c; i++)
+                        GameObject[] SecondaryDeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
+                        for (int i = 0; i < SecondaryDeliveryQueueItems.Length; i++)
                         {
                             Destroy(SecondaryDeliveryQueueItems[i]);
                         }
@@ -213,17 +205,15 @@ public class PlateController : MonoBehaviour
                 }
                 if (deliveredtertiary)
                 {
-                    GameObject[] TertiaryDeliveryQueueItems;
-                    UnityScript.Lang.Array tertiarydeliveredProduct = new UnityScript.Lang.Array();
-                    tertiarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
+                    UnityScript.Lang.Array tertiarydeliveredProduct = MainGameController.deliveryQueueItemsContent;
                     ((InitialCustomerController)theTertiaryCustomer.GetComponent(typeof(InitialCustomerController))).receiveOrder(tertiarydeliveredProduct);
-                    if (((InitialCustomerController)theTertiaryCustomer.GetComponent(typeof(InitialCustomerController))).receivedOrder == go)
+                    if (((InitialCustomerController)theTertiaryCustomer.GetComponent(typeof(InitialCustomerController))).receivedOrder)
                     {
                         MainGameController.deliveryQueueItems = 0;
                         MainGameController.deliveryQueueIsFull = false;
                         MainGameController.deliveryQueueItemsContent.clear();
-                        TertiaryDeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
-                        for (int i = 0, _c = TertiaryDeliveryQueueItems.Length; i < _c; i++)
+                        GameObject[] TertiaryDeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
+                        for (int i = 0; i < TertiaryDeliveryQueueItems.Length; i++)
                         {
                             Destroy(TertiaryDeliveryQueueItems[i]);
                         }
@@ -254,7 +244,7 @@ public class PlateController : MonoBehaviour
             MainGameController.deliveryQueueIsFull = false;
             MainGameController.deliveryQueueItemsContent.clear();
             GameObject[] DeliveryQueueItems = GameObject.FindGameObjectsWithTag("deliveryQueueItem");
-            for (int i = 0, _c = DeliveryQueueItems.Length; i < _c; i++)
+            for (int i = 0; i < DeliveryQueueItems.Length; i++)
             {
                 Destroy(DeliveryQueueItems[i]);
             }
@@ -267,9 +257,8 @@ public class PlateController : MonoBehaviour
             // ends the drag loop, and any new drag exits at once until reactivate runs.
             transform.position = initialPosition;
 
-            float alpha;
             Color newColor = GetComponent<Renderer>().material.color;
-            newColor.a = alpha = 1;
+            newColor.a = 1;
             GetComponent<Renderer>().material.color = newColor;
             canDeliver = false;
 

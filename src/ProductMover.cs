@@ -12,8 +12,8 @@ public class ProductMover : MonoBehaviour
     private float minDeliveryDistance;
     [NonSerialized]
     public static bool platechecker;
-    public GameObject dummy1;
-    public GameObject dummy3;
+    public GameObject topBurger;
+    public GameObject bottomBurger;
     private float myDistance;
 
     /// <summary>
@@ -40,10 +40,10 @@ public class ProductMover : MonoBehaviour
         // of destroyed.
         minDeliveryDistance = 1.0f;
         isFinished = false;
-        // Both are found by name at wake and must exist then. dummy3 receives the stacked
-        // products, and dummy1 is moved on top of them.
-        dummy3 = GameObject.Find("bottomburger");
-        dummy1 = GameObject.Find("topburger");
+        // Both are found by name at wake and must exist then. bottomBurger receives the stacked
+        // products, and topBurger is moved on top of them.
+        bottomBurger = GameObject.Find("bottomburger");
+        topBurger = GameObject.Find("topburger");
 
 
     }
@@ -115,29 +115,29 @@ public class ProductMover : MonoBehaviour
         {
             transform.parent = GameObject.Find("bottomburger").transform;
 
-            if (dummy3.transform.childCount > 0)
+            if (bottomBurger.transform.childCount > 0)
             {
-              float childCount = dummy3.transform.childCount;
+              float childCount = bottomBurger.transform.childCount;
               if (childCount == 1)
 							{
 								transform.localRotation = prodRotation;
 								transform.localScale = prodScale;
 								transform.localPosition = prodposone;
-                dummy1.transform.localPosition = burgertopone;
+                topBurger.transform.localPosition = burgertopone;
 							}
 							else if (childCount == 2)
               {
                 transform.localRotation = prodRotation;
 								transform.localScale = prodScale;
 								transform.localPosition = prodpostwo;
-                dummy1.transform.localPosition = burgertoptwo;
+                topBurger.transform.localPosition = burgertoptwo;
               }
               else if (childCount == 3)
               {
                 transform.localRotation = prodRotation;
 								transform.localScale = prodScale;
 								transform.localPosition = prodposthree;
-                dummy1.transform.localPosition = burgertopthree;
+                topBurger.transform.localPosition = burgertopthree;
               }
 
 							else if (childCount == 4)
@@ -145,7 +145,7 @@ public class ProductMover : MonoBehaviour
                 transform.localRotation = prodRotation;
 								transform.localScale = prodScale;
 								transform.localPosition = prodposfour;
-                dummy1.transform.localPosition = burgertopfour;
+                topBurger.transform.localPosition = burgertopfour;
               }
 
 						}
@@ -159,20 +159,17 @@ public class ProductMover : MonoBehaviour
                 Destroy(GameObject.FindGameObjectWithTag("CookieMania"));
             }
             Color newColor;
-            float redChannel;
             // Sets the plate's red, green and blue to 1 one channel at a time, keeping its alpha.
             newColor = serverPlate.GetComponent<Renderer>().material.color;
-            newColor.r = redChannel = 1;
+            newColor.r = 1;
             serverPlate.GetComponent<Renderer>().material.color = newColor;
-            float greenChannel;
             newColor = serverPlate.GetComponent<Renderer>().material.color;
-            newColor.g = greenChannel = 1;
+            newColor.g = 1;
             serverPlate.GetComponent<Renderer>().material.color = newColor;
-            float blueChannel;
             newColor = serverPlate.GetComponent<Renderer>().material.color;
-            newColor.b = blueChannel = 1;
+            newColor.b = 1;
             serverPlate.GetComponent<Renderer>().material.color = newColor;
-            ((ProductMover)GetComponent(typeof(ProductMover))).enabled = false;
+            enabled = false;
 
         }
         else
