@@ -37,7 +37,7 @@ public class ColaaCustomerController : MonoBehaviour {
 	Vector3 startingPosition;
 	public float shaderfillproperty;
 
-	public float a, b;
+	public float bobTopY, bobBottomY;
 
 	// Customers seat and counter animation
 	public bool increment, decrement;
@@ -68,8 +68,8 @@ public class ColaaCustomerController : MonoBehaviour {
 		shaderfillproperty = patienceBarFG.GetComponent<Renderer>().material.GetFloat("_Fill");
 		// These bounds are taken from the position at Awake, before any bobbing moves the
 		// customer.
-		a = startingPosition.y + 0.2f;
-		b = startingPosition.y - 0.2f;
+		bobTopY = startingPosition.y + 0.2f;
+		bobBottomY = startingPosition.y - 0.2f;
 		customerlostchecker = true;
 		angrysoundlimiter = true;
 	}
@@ -98,7 +98,6 @@ public class ColaaCustomerController : MonoBehaviour {
 	}
 
 	void Update () {
-		bool flag = true;
 		// patienceBar clears this flag itself, so this call starts the drain loop once per
 		// customer.
 		if (patienceBarSliderFlag == true) {
@@ -131,7 +130,7 @@ public class ColaaCustomerController : MonoBehaviour {
 
 		
 
-		if (leavingcustomer == flag) {
+		if (leavingcustomer) {
 			animateCustomerLeaving ();
 		}
 	}
@@ -150,7 +149,6 @@ public class ColaaCustomerController : MonoBehaviour {
 	}
 
 	public IEnumerator patienceBar() {
-		bool flag = true;
 		// This is cleared before the first yield, and StartCoroutine runs synchronously up to that
 		// point. So Update sees it false by the next frame and only one drain loop is ever
 		// started.
@@ -173,7 +171,7 @@ public class ColaaCustomerController : MonoBehaviour {
 
 				// The angry sound plays only once per customer, because the flag is never set back
 				// to true here.
-				if (angrysoundlimiter == flag) {
+				if (angrysoundlimiter) {
 					angrysoundlimiter = false;
 					(GameObject.Find ("UIHandler").GetComponent (typeof (gameplayui)) as gameplayui).customerAngrySound ();
 				}
@@ -197,7 +195,7 @@ public class ColaaCustomerController : MonoBehaviour {
 			(GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).customeruianimation();
 
 			// This guard reports this customer as lost at most once.
-			if (customerlostchecker == flag) {
+			if (customerlostchecker) {
 				customerlostchecker = false;
 				customerslost = 1;
 				(GameObject.Find ("UIHandler").GetComponent (typeof (gameplayui)) as gameplayui).customersLost (customerslost);
@@ -260,18 +258,16 @@ public class ColaaCustomerController : MonoBehaviour {
 	public void orderIsCorrect() {
 		print("Order is correct.");
 
-		float currentTime = Time.time; //time since the start of the game in sec
-
 		// This is the patience left in whole seconds: customerPatience minus the seconds since
 		// Awake. With patience 30, serving after 8 s gives 22, which pays full price plus a tip of
 		// 10. After 15 s it gives 15, which pays half price. After 25 s it gives 5, which pays a
 		// quarter.
-		int PatienceNeeded = Mathf.RoundToInt(customerPatience - (currentTime - creationTime));
+		int patienceLeft = Mathf.RoundToInt(customerPatience - (Time.time - creationTime));
 
 		//Customers Served, referenceing gameplayui
 		customersserved = 1;
 		(GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).customersServed(customersserved);
-		if (PatienceNeeded >= 20) {
+		if (patienceLeft >= 20) {
 
 			tip = 10;
 			(GameObject.Find ("UIHandler").GetComponent (typeof(gameplayui)) as gameplayui).tipCollection(tip);
@@ -305,7 +301,7 @@ public class ColaaCustomerController : MonoBehaviour {
 				patienceBarBG.SetActive(false);
 			}
 
-		} else if (PatienceNeeded < 20 && PatienceNeeded >= 10) {
+		} else if (patienceLeft < 20 && patienceLeft >= 10) {
 
 
 			// Integer division rounds down, so a price of 5 pays 2.
@@ -335,7 +331,7 @@ public class ColaaCustomerController : MonoBehaviour {
 				patienceBarBG.SetActive(false);
 			}
 
-		} else if (PatienceNeeded < 10) {
+		} else if (patienceLeft < 10) {
 
 			// This also rounds down, so a price of 3 pays 0.
 			finalMoney = availableProducts[customerNeeds].GetComponent<ProductManager>().price / 4;
@@ -381,21 +377,19 @@ public class ColaaCustomerController : MonoBehaviour {
 
 		
 	/// <summary>
-	/// This moves the customer up and down by 1 unit per second between a and b, the start height
-	/// ±0.2. Direction flips when either bound is reached.
+	/// This moves the customer up and down by 1 unit per second between bobBottomY and bobTopY, the
+	/// start height ±0.2. Direction flips when either bound is reached.
 	/// </summary>
 	public void animateCustomerLeaving() {
 
-		bool flag = true;
-
-		if (increment == flag) { 
+		if (increment) { 
 			float y = transform.position.y + 0.1f * Time.deltaTime * 10; 
 			Vector3 pos = transform.position;
 			pos.y = y;
 			transform.position = pos;
 		}
 
-		if (decrement == flag) {
+		if (decrement) {
 			float y = transform.position.y - 0.1f * Time.deltaTime * 10;
 			Vector3 pos = transform.position;
 			pos.y = y;
@@ -403,11 +397,11 @@ public class ColaaCustomerController : MonoBehaviour {
 		}
 
 		//Check if highest frame reached: 
-		if (transform.position.y >= a) { 
+		if (transform.position.y >= bobTopY) { 
 			increment = false;
 			decrement = true; 
 		} 
-		else if (transform.position.y <= b) { 
+		else if (transform.position.y <= bobBottomY) { 
 			increment = true;
 			decrement = false;
 		}

@@ -35,12 +35,12 @@ public class CustomerController : MonoBehaviour {
 	public  GameObject requestBubble ;
 	public  GameObject money3dText  ;
 	/// <summary>
-	/// Captured in Awake before anything moves; a and b are derived from it.
+	/// Captured in Awake before anything moves; bobTopY and bobBottomY are derived from it.
 	/// </summary>
 	private  Vector3 startingPosition ;
 	public  float shaderfillproperty  ;
-	public  float a  ;
-	public  float b ;
+	public  float bobTopY  ;
+	public  float bobBottomY ;
 	
 	
 	
@@ -84,8 +84,8 @@ public class CustomerController : MonoBehaviour {
 		
 		// The bobbing animation while leaving stays between 0.2 above and 0.2 below the y of the
 		// spawn point.
-		a = startingPosition.y + 0.2f;
-		b = startingPosition.y - 0.2f;
+		bobTopY = startingPosition.y + 0.2f;
+		bobBottomY = startingPosition.y - 0.2f;
 		
 		customerlostchecker = true;
 		angrysoundlimiter = true;
@@ -143,7 +143,6 @@ public class CustomerController : MonoBehaviour {
 	
 
 	 public virtual  void  Update () {
-		 bool test = true;
 	    // patienceBar clears this flag on its first step, so only one drain coroutine is ever
 	    // started.
 	    if(patienceBarSliderFlag)
@@ -197,7 +196,7 @@ public class CustomerController : MonoBehaviour {
 			((MainGameController)GameObject.Find("GameController").GetComponent(typeof(MainGameController))).acfour = false;
 		}
 		//customer leaving controller
-		if(leavingcustomer == test)
+		if(leavingcustomer)
 		{
 			animateCustomerLeaving(); //going up and down
 		}
@@ -226,7 +225,6 @@ public class CustomerController : MonoBehaviour {
 	}
 
 	 public virtual  IEnumerator  patienceBar (){
-		 bool sound = true;
 		patienceBarSliderFlag = false;
 		
 		//moving animation
@@ -253,7 +251,7 @@ public class CustomerController : MonoBehaviour {
 		{
 			// angrysoundlimiter lets the angry sound play once, even though this branch runs every
 			// frame below the threshold.
-			if(angrysoundlimiter == sound)
+			if(angrysoundlimiter)
 			{
 				angrysoundlimiter = false;
 				((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customerAngrySound();
@@ -280,7 +278,7 @@ public class CustomerController : MonoBehaviour {
 			((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customeruianimation();
 			// customerlostchecker makes sure this customer is reported to the UI as lost only
 			// once.
-			if(customerlostchecker == sound)
+			if(customerlostchecker)
 			{
 				customerlostchecker = false;
 				// Each customer reports one loss. The UI is given 1 rather than a running total.
@@ -319,7 +317,6 @@ public class CustomerController : MonoBehaviour {
 	}
 	
 	 public virtual  void  receiveOrder ( UnityScript.Lang.Array  _getOrder  ){
-		 bool tru = true;
 
                 //main if function to check the received order.
                 if(productIngredientsIDs.Length == _getOrder.length && receivedfirstorder == false)  
@@ -365,7 +362,7 @@ public class CustomerController : MonoBehaviour {
                 }
                 // Payment happens only after both items are received, whatever order they arrive
                 // in.
-                if(receivedfirstorder == tru && receivedsecondorder == tru)
+                if(receivedfirstorder && receivedsecondorder)
                 {
                         orderIsCorrect();
                 }
@@ -376,17 +373,16 @@ public class CustomerController : MonoBehaviour {
         }
 	
 	public virtual  void orderIsCorrect () {
-		float currentTime = Time.time;
 		// Reaction is the patience in seconds minus the seconds seated, rounded. Example: patience
 		// 30, served after 8 s, gives 22 (tip 10 and full price); after 15 s gives 15 (half
 		// price); after 25 s gives 5 (quarter price). It can go negative, and that still falls in
 		// the quarter band.
-		int tempreaction = (int)Mathf.Round(customerPatience - (currentTime - creationTime));
+		int patienceLeft = (int)Mathf.Round(customerPatience - (Time.time - creationTime));
 		// Each served customer reports a count of 1 to the UI.
 		customersserved = 1;
 		((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customersServed(customersserved);
 		
-		if(tempreaction >= 20)
+		if(patienceLeft >= 20)
 		{
 			
 			tip = 10;
@@ -428,7 +424,7 @@ public class CustomerController : MonoBehaviour {
 			
 		}
 		
-		else if(tempreaction < 20 && tempreaction >= 10)
+		else if(patienceLeft < 20 && patienceLeft >= 10)
 		{
 			
 			// Integer division truncates. Example: prices summing to 25 pay 12 here and 6 in the
@@ -466,7 +462,7 @@ public class CustomerController : MonoBehaviour {
 			//1/2 cost
 		}
 		
-		else if (tempreaction < 10)
+		else if (patienceLeft < 10)
 		{
 			finalMoney = ((((ProductManager)(availableProducts[customerNeeds].GetComponent(typeof(ProductManager)))).price + ((ProductManager)(availableProducts[1].GetComponent(typeof(ProductManager)))).price) / 4);
 				if(gameObject.name == "Left1")
@@ -511,34 +507,34 @@ gameplayui.customercount--;
 		 MonoBehaviour.print("Order is not correct.");
 	}
 	 public virtual  void  animateCustomerLeaving (){
-		 bool temp = true;
-		if(increment == temp)
+		if(increment)
 		{
-			// 0.1 × deltaTime × 10 moves 1 unit per second, so one 0.4-unit sweep between a and b
-			// takes about 0.4 s.
-			float temp2 = transform.position.y + 0.1f * Time.deltaTime*10;
-			Vector3 temp3 = transform.position; //replacing the new value with the 'up' value. ( remember: that transform perameter cannot be changed directly so a extra Vector3 is needed).
-			temp3.y = temp2;
-			transform.position = temp3;
+			// 0.1 × deltaTime × 10 moves 1 unit per second, so one 0.4-unit sweep between bobBottomY
+			// and bobTopY takes about 0.4 s.
+			float y = transform.position.y + 0.1f * Time.deltaTime*10;
+			Vector3 position = transform.position; //replacing the new value with the 'up' value. ( remember: that transform perameter cannot be changed directly so a extra Vector3 is needed).
+			position.y = y;
+			transform.position = position;
 			
 		}
 		
-		if(decrement == temp)
+		if(decrement)
 		{
-			float temp22 = transform.position.y - 0.1f * Time.deltaTime*10;
-			Vector3 temp33 = transform.position;
-			temp33.y= temp22;
-			transform.position = temp33;
+			float y = transform.position.y - 0.1f * Time.deltaTime*10;
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 		}
 		
 		
-		// Direction flips at either bound, so the customer keeps bobbing between b and a.
-		if(transform.position.y >= a)
+		// Direction flips at either bound, so the customer keeps bobbing between bobBottomY and
+		// bobTopY.
+		if(transform.position.y >= bobTopY)
 		{
 			increment = false;
 			decrement = true;
 		}
-		else if(transform.position.y <= b)
+		else if(transform.position.y <= bobBottomY)
 		{
 			increment = true;
 			decrement = false;
@@ -580,9 +576,9 @@ gameplayui.customercount--;
 				// Left seats exit toward x = -12.5 and right seats toward x = 12.5. Only x is
 				// eased, so the bob keeps its y.
 				float x = Mathf.SmoothStep( ((MainGameController)gameController.GetComponent(typeof(MainGameController))).seatPositions[0].x, -12.5f, time );
-				Vector3 temp = transform.position;
-				temp.x = x;
-				transform.position = temp;
+				Vector3 position = transform.position;
+				position.x = x;
+				transform.position = position;
 				leavingcustomer = true;
 				
 				// The seat is marked free in the same frame the customer is destroyed, which lets
@@ -598,9 +594,9 @@ gameplayui.customercount--;
 			else if(gameObject.name == "Left2")
 			{
 				float x = Mathf.SmoothStep( ((MainGameController)gameController.GetComponent(typeof(MainGameController))).seatPositions[1].x, -12.5f, time );
-				Vector3 temp = transform.position;
-				temp.x = x;
-				transform.position = temp;
+				Vector3 position = transform.position;
+				position.x = x;
+				transform.position = position;
 				leavingcustomer = true;
 				if(time >= 1)
 				{
@@ -613,9 +609,9 @@ gameplayui.customercount--;
 			else if(gameObject.name == "Right1")
 			{
 				float x = Mathf.SmoothStep( ((MainGameController)gameController.GetComponent(typeof(MainGameController))).seatPositions[2].x, 12.5f, time );
-				Vector3 temp = transform.position;
-				temp.x = x;
-				transform.position = temp;
+				Vector3 position = transform.position;
+				position.x = x;
+				transform.position = position;
 				leavingcustomer = true;
 				if(time >= 1)
 				{
@@ -628,9 +624,9 @@ gameplayui.customercount--;
 			else if(gameObject.name == "Right2")
 			{
 				float x = Mathf.SmoothStep( ((MainGameController)gameController.GetComponent(typeof(MainGameController))).seatPositions[3].x, 12.5f, time );
-				Vector3 temp = transform.position;
-				temp.x = x;
-				transform.position = temp;
+				Vector3 position = transform.position;
+				position.x = x;
+				transform.position = position;
 				leavingcustomer = true;
 				if(time >= 1)
 				{

@@ -105,7 +105,6 @@ public class FriedCustomerController : MonoBehaviour
 
 	public virtual void Update()
 	{
-        var flag = true ;
 		if(patienceBarSliderFlag)
 		{
 			StartCoroutine(patienceBar());		
@@ -149,7 +148,7 @@ public class FriedCustomerController : MonoBehaviour
              (GameObject.Find("GameController").GetComponent(typeof(MainGameController)) as MainGameController).acfour = false;
         }
 
-        if(leavingcustomer == flag)
+        if(leavingcustomer)
         animateCustomerLeaving();
         
 
@@ -175,7 +174,6 @@ public class FriedCustomerController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator patienceBar() //Coroutine on update for how long the customer has to order...//
 	{
-        var flag = true;
 		// This is cleared before the first yield, and StartCoroutine runs the body up to that
 		// yield at once, so Update never starts a second copy.
 		patienceBarSliderFlag = false;
@@ -199,7 +197,7 @@ public class FriedCustomerController : MonoBehaviour
 			{
                 // The limiter lets the angry sound play only once per customer, even though this
                 // branch runs every frame below the threshold.
-                if(angrysoundlimiter == flag)
+                if(angrysoundlimiter)
                 {
                     angrysoundlimiter = false;
                     (GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).customerAngrySound();     
@@ -220,7 +218,7 @@ public class FriedCustomerController : MonoBehaviour
             (GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).customeruianimation() ;
 
             // This checker makes the lost count reported at most once per customer.
-            if(customerlostchecker == flag)
+            if(customerlostchecker)
             {
                 customerlostchecker = false ;
                 customerslost = 1;
@@ -263,11 +261,10 @@ public class FriedCustomerController : MonoBehaviour
 	public virtual void receiveOrder(UnityScript.Lang.Array _getOrder)//When the customer receives an order!////
 	{
 		detectInequality = false; // each order is judged on its own
-		var order  = productIngredientsIDs;
-		if(order.Length ==_getOrder.length)
+		if(productIngredientsIDs.Length ==_getOrder.length)
 		{
-			for (var i = 0; i < order.Length; i++) {
-				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(order[i], _getOrder[i])) {
+			for (var i = 0; i < productIngredientsIDs.Length; i++) {
+				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i])) {
 					detectInequality = true ;
 				}
 			}
@@ -290,17 +287,16 @@ public class FriedCustomerController : MonoBehaviour
 	{
 		
 		print("Order is correct.");
-		var timeLeftForDelivery  = Time.time;
 		// The remaining patience in seconds, rounded, sets the pay tier. For example, with
 		// patience 30 and delivery after 8 s this is 22, which pays full price plus a tip. After
 		// 15 s it is 15, which pays half. After 25 s it is 5, which pays a quarter.
-		int timeCalculation  = (int)Mathf.Round(customerPatience - (timeLeftForDelivery -creationTime));
+		int patienceLeft  = (int)Mathf.Round(customerPatience - (Time.time -creationTime));
 
         customersserved = 1;
         (GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).customersServed(customersserved);
 
 			// Only this fastest tier pays a tip, and it is a fixed 10.
-			if(timeCalculation >= 20 )
+			if(patienceLeft >= 20 )
 			{
 		    	tip = 10;
                 (GameObject.Find("UIHandler").GetComponent(typeof(gameplayui)) as gameplayui).tipCollection(tip);
@@ -338,7 +334,7 @@ public class FriedCustomerController : MonoBehaviour
                    patienceBarBG.SetActive(false);
                 }
 			}
-            else if(timeCalculation < 20 && timeCalculation >= 10)
+            else if(patienceLeft < 20 && patienceLeft >= 10)
             {
                 // The division is on integers, so it truncates. A price of 5 pays 2.
                 finalMoney = (availableProducts[customerNeeds].GetComponent(typeof(ProductManager)) as ProductManager).price / 2;
@@ -372,7 +368,7 @@ public class FriedCustomerController : MonoBehaviour
                    patienceBarBG.SetActive(false);
                 }
             }
-            else if(timeCalculation < 10)
+            else if(patienceLeft < 10)
             {
                 // A price of 5 pays 1 here, and any price below 4 pays 0.
                 finalMoney = (availableProducts[customerNeeds].GetComponent(typeof(ProductManager)) as ProductManager).price / 4;
@@ -425,21 +421,20 @@ public class FriedCustomerController : MonoBehaviour
       /// </summary>
       public virtual void animateCustomerLeaving()
       {
-        var flag = true;
-        if(increment == flag)
+        if(increment)
        {
-          var movementY  = transform.position.y + 0.1f* Time.deltaTime * 10;
+          var y  = transform.position.y + 0.1f* Time.deltaTime * 10;
           var position = transform.position;
-          position.y = movementY;
+          position.y = y;
           transform.position = position;
        }
 
-       if(decrement == flag)
+       if(decrement)
        {
-          var movementYY  = transform.position.y - 0.1f* Time.deltaTime * 10;
-          var positionpY = transform.position;
-          positionpY.y = movementYY;
-          transform.position = positionpY;
+          var y  = transform.position.y - 0.1f* Time.deltaTime * 10;
+          var position = transform.position;
+          position.y = y;
+          transform.position = position;
        }
 
       if(transform.position.y >= bobTopY)
@@ -463,7 +458,6 @@ public class FriedCustomerController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator leave()
 	{
-        var flag = true;
 		// Both the timeout path and the served path start this coroutine, and this guard keeps it
 		// to a single run.
 		if(isLeaving)
@@ -488,14 +482,14 @@ public class FriedCustomerController : MonoBehaviour
             {
                 // Left seats exit toward x = -12.5 and right seats toward +12.5. SmoothStep eases
                 // the walk in and out.
-                var r =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[0].x, -12.5f,t);
+                var x =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[0].x, -12.5f,t);
             
-                var p = transform.position;
-                p.x = r;
-                transform.position = p;
+                var position = transform.position;
+                position.x = x;
+                transform.position = position;
                 // Setting this makes Update start the up and down bob while the customer walks
                 // out.
-                leavingcustomer = flag;
+                leavingcustomer = true;
                 if(t >= 1)
                 {
                     (gameController.GetComponent(typeof(MainGameController)) as MainGameController).availableSeatForCustomers[mySeat] = true;
@@ -505,12 +499,12 @@ public class FriedCustomerController : MonoBehaviour
             }
             else if(name == "Left2")
             {
-                var rr =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[1].x, -12.5f,t);
+                var x =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[1].x, -12.5f,t);
             
-                var pp = transform.position;
-                pp.x = rr;
-                transform.position = pp;
-                leavingcustomer = flag;
+                var position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if(t >= 1)
                 {
                    (gameController.GetComponent(typeof(MainGameController)) as MainGameController).availableSeatForCustomers[mySeat] = true;
@@ -520,12 +514,12 @@ public class FriedCustomerController : MonoBehaviour
             }
             else if(name == "Right1")
             {
-                var rrr =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[2].x, 12.5f,t);
+                var x =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[2].x, 12.5f,t);
             
-                var ppp = transform.position;
-                ppp.x = rrr;
-                transform.position = ppp;
-                leavingcustomer = flag;
+                var position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if(t >= 1)
                 {
                     (gameController.GetComponent(typeof(MainGameController)) as MainGameController).availableSeatForCustomers[mySeat] = true;
@@ -535,12 +529,12 @@ public class FriedCustomerController : MonoBehaviour
             }
              else if(name == "Right2")
             {
-                var rrrr =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[3].x, 12.5f,t);
+                var x =Mathf.SmoothStep((gameController.GetComponent(typeof(MainGameController)) as MainGameController).seatPositions[3].x, 12.5f,t);
             
-                var pppp = transform.position;
-                pppp.x = rrrr;
-                transform.position = pppp;
-                leavingcustomer = flag;
+                var position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if(t >= 1)
                 {
                     (gameController.GetComponent(typeof(MainGameController)) as MainGameController).availableSeatForCustomers[mySeat] = true;

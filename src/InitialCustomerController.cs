@@ -33,8 +33,8 @@ public class InitialCustomerController : MonoBehaviour
     public GameObject money3dText;
     Vector3 startingPosition;
     public float shaderfillproperty;
-    public float a;
-    public float b;
+    public float bobTopY;
+    public float bobBottomY;
 
     private float myDistance;
     public Boolean angrysoundlimiter;
@@ -62,7 +62,8 @@ public class InitialCustomerController : MonoBehaviour
         leaveTime = 0f;
         isLeaving = false;
         creationTime = Time.time;
-        // The bob bounds a and b are taken from this spawn position, 0.2 above and below it.
+        // The bob bounds bobTopY and bobBottomY are taken from this spawn position, 0.2 above and
+        // below it.
         startingPosition = transform.position;
         // Init reads availableProducts[customerNeeds], so customerNeeds must already be a valid
         // index into availableProducts here.
@@ -70,8 +71,8 @@ public class InitialCustomerController : MonoBehaviour
         // The bar starts from whatever _Fill the material holds and drains from there; the value
         // is only written back to the material.
         shaderfillproperty = patienceBarFG.GetComponent<Renderer>().material.GetFloat("_Fill");
-        a = startingPosition.y + 0.2f;
-        b = startingPosition.y - 0.2f;
+        bobTopY = startingPosition.y + 0.2f;
+        bobBottomY = startingPosition.y - 0.2f;
         // This flag and angrysoundlimiter are one-shot latches, so the lost count and the angry
         // sound fire at most once per customer.
         customerlostchecker = true;
@@ -100,7 +101,6 @@ public class InitialCustomerController : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool boolean = true;
         // The flag is cleared inside the coroutine on its first step, so only one patience
         // coroutine is ever started.
         if (patienceBarSliderFlag)
@@ -148,7 +148,7 @@ public class InitialCustomerController : MonoBehaviour
 
         // leavingcustomer is set by the exit slide in leave, so the bob only plays while sliding
         // out.
-        if (leavingcustomer == boolean)
+        if (leavingcustomer)
         {
             animateCustomerLeaving();
         }
@@ -174,7 +174,6 @@ public class InitialCustomerController : MonoBehaviour
     /// </summary>
     public virtual IEnumerator patienceBar()
     {
-        bool boolean = true;
         patienceBarSliderFlag = false;
         // A served customer is leaving, and the drain stops there.
         while (shaderfillproperty>0 && !isLeaving)
@@ -196,7 +195,7 @@ public class InitialCustomerController : MonoBehaviour
             if (shaderfillproperty < 0.3011919f && shaderfillproperty >= 0.00f)
             {
                 // The angry sound plays once, the first time the fill drops into the lowest band.
-                if (angrysoundlimiter == boolean)
+                if (angrysoundlimiter)
                 {
                     angrysoundlimiter = false;
                     GameObject.Find("UIHandler").GetComponent<gameplayui>().customerAngrySound();
@@ -216,7 +215,7 @@ public class InitialCustomerController : MonoBehaviour
             // leaving.
             gameplayui.customercount -= 1;
             GameObject.Find("UIHandler").GetComponent<gameplayui>().customeruianimation();
-            if(customerlostchecker == boolean)
+            if(customerlostchecker)
             {
                 customerlostchecker = false;
                 // customersLost is handed a count of 1 for this single customer, not a running
@@ -255,7 +254,6 @@ public class InitialCustomerController : MonoBehaviour
 
     public virtual void receiveOrder(UnityScript.Lang.Array _getOrder)
     {
-        bool boolean = true;
         // Compares only when the ingredient count matches and no order has been accepted yet.
         if (productIngredientsIDs.Length == _getOrder.length && receivedOrder == false)
         {
@@ -267,9 +265,9 @@ public class InitialCustomerController : MonoBehaviour
                 if (same && i == productIngredientsIDs.Length - 1)
                 {
                     receivedOrder = true;      
-                    int childcountJuice = requestBubble.transform.childCount;
+                    int childCount = requestBubble.transform.childCount;
                     // Every bubble child except the last is hidden.
-                    for (int x = 0; x < childcountJuice - 1; x++)
+                    for (int x = 0; x < childCount - 1; x++)
                     {
                         requestBubble.transform.GetChild(x).gameObject.SetActive(false);
                     }
@@ -277,25 +275,24 @@ public class InitialCustomerController : MonoBehaviour
             }
         }
 
-        if (receivedOrder == boolean)
+        if (receivedOrder)
         {
             orderIsCorrect();
         }
     }
 
     /// <summary>
-    /// Pays by time left: c is customerPatience minus the seconds since Awake, rounded. With
-    /// patience 30 and 8.6 s elapsed, c = round(21.4) = 21, which pays full price plus a tip of 10.
-    /// At 15 s, c = 15 pays half price. Below 10, including negative values, it pays a quarter.
+    /// Pays by time left: patienceLeft is customerPatience minus the seconds since Awake, rounded.
+    /// With patience 30 and 8.6 s elapsed, it is round(21.4) = 21, which pays full price plus a tip
+    /// of 10. At 15 s, 15 pays half price. Below 10, including negative values, it pays a quarter.
     /// </summary>
     public virtual void orderIsCorrect()
     {
-        float utc_time = Time.time;
-        int c = (int)(Mathf.Round(customerPatience - (utc_time - creationTime)));
+        int patienceLeft = (int)Mathf.Round(customerPatience - (Time.time - creationTime));
         // customersServed is handed 1 for this single customer, not a running total.
         customersserved = 1;
         GameObject.Find("UIHandler").GetComponent<gameplayui>().customersServed(customersserved);
-        if (c >=  20)
+        if (patienceLeft >=  20)
         {
             tip = 10;
             GameObject.Find("UIHandler").GetComponent<gameplayui>().tipCollection(tip);
@@ -333,7 +330,7 @@ public class InitialCustomerController : MonoBehaviour
                 patienceBarBG.SetActive(false);
             }
         }
-        else if(c<20 && c >= 10)
+        else if(patienceLeft<20 && patienceLeft >= 10)
         {
             // Integer division rounds down: a price of 7 pays 3 here and 1 in the quarter band.
             finalMoney = availableProducts[customerNeeds].GetComponent<ProductManager>().price / 2;
@@ -371,7 +368,7 @@ public class InitialCustomerController : MonoBehaviour
                 patienceBarBG.SetActive(false);
             }
         }
-        else if(c < 10)
+        else if(patienceLeft < 10)
         {
             finalMoney = availableProducts[customerNeeds].GetComponent<ProductManager>().price / 4;
             
@@ -427,36 +424,33 @@ public class InitialCustomerController : MonoBehaviour
 
     /// <summary>
     /// Called every frame while leaving. It moves the customer 1 unit per second (0.1 * 10) and
-    /// turns back at a or b, 0.2 above or below the spawn height.
+    /// turns back at bobTopY or bobBottomY, 0.2 above or below the spawn height.
     /// </summary>
     public virtual void animateCustomerLeaving()
     {
-        bool boolean = true;
-        float smoothUp = 0;
-        float springUp = 0;
-        if (increment == boolean)
+        if (increment)
         {
-            smoothUp = transform.position.y + 0.1f * Time.deltaTime * 10f;
-            Vector3 initialY = transform.position;
-            initialY.y = smoothUp;
-            transform.position = initialY;
+            float y = transform.position.y + 0.1f * Time.deltaTime * 10f;
+            Vector3 position = transform.position;
+            position.y = y;
+            transform.position = position;
         }
 
-        if (decrement == boolean)
+        if (decrement)
         {
-            springUp = transform.position.y - 0.1f * Time.deltaTime * 10f;
-            Vector3 initialS = transform.position;
-            initialS.y = springUp;
-            transform.position = initialS;
+            float y = transform.position.y - 0.1f * Time.deltaTime * 10f;
+            Vector3 position = transform.position;
+            position.y = y;
+            transform.position = position;
         }
 
         // The direction only flips at or past a bound, so one frame can overshoot it slightly.
-        if (transform.position.y >= a)
+        if (transform.position.y >= bobTopY)
         {
             increment = false;
             decrement = true;
         }
-        else if(transform.position.y <= b)
+        else if(transform.position.y <= bobBottomY)
         {
             increment = true;
             decrement = false;

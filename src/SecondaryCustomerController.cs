@@ -59,9 +59,9 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public float shaderfillproperty;
 
-    public float a;
+    public float bobTopY;
 
-    public float b;
+    public float bobBottomY;
 
     public GameObject productImage;
 
@@ -106,8 +106,8 @@ public class SecondaryCustomerController : MonoBehaviour
         // on its own.
         shaderfillproperty = patienceBarFG.GetComponent<Renderer>().material.GetFloat("_Fill");
         // The bobbing range is 0.2 above and below the spawn height.
-        a = startingPosition.y + 0.2f;
-        b = startingPosition.y - 0.2f;
+        bobTopY = startingPosition.y + 0.2f;
+        bobBottomY = startingPosition.y - 0.2f;
         customerlostchecker = true;
         angrysoundlimiter = true;
     }
@@ -171,8 +171,6 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag =
-            true;
         // Starts the drain on the first Update. After that the flag stays false.
         if (patienceBarSliderFlag)
             StartCoroutine(
@@ -214,7 +212,7 @@ public class SecondaryCustomerController : MonoBehaviour
                     typeof(MainGameController)
                 )).acfour = false;
         // leave() sets leavingcustomer, so the bobbing starts only once the customer walks off.
-        if (leavingcustomer == flag)
+        if (leavingcustomer)
             animateCustomerLeaving();
     }
 
@@ -239,8 +237,6 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public virtual System.Collections.IEnumerator patienceBar()
     {
-        bool flag =
-            true;
         // Cleared on the coroutine's first step, before its first yield, so Update starts this
         // loop only once per customer.
         patienceBarSliderFlag = false;
@@ -251,7 +247,7 @@ public class SecondaryCustomerController : MonoBehaviour
             // the drain holds steady when frames run long or short. Example: patience 30 from a
             // fill of 1.0 takes 1500 target-rate frames, which is 25 s at 60 fps. targetFrameRate
             // must be positive or the fill never falls.
-            shaderfillproperty -= 0.02f / customerPatience * Time.deltaTime * (float) Application.targetFrameRate;
+            shaderfillproperty -= 0.02f / customerPatience * Time.deltaTime * Application.targetFrameRate;
             patienceBarFG.GetComponent<Renderer>().material.SetFloat("_Fill", shaderfillproperty);
             // The mood faces are children 0, 1 and 2 of child 1, swapped in that order as the fill
             // drops. Reordering the hierarchy changes which face shows.
@@ -264,7 +260,7 @@ public class SecondaryCustomerController : MonoBehaviour
             {
                 // The angry sound plays once per customer, even though this branch runs every
                 // frame until the bar is empty.
-                if (angrysoundlimiter == flag)
+                if (angrysoundlimiter)
                 {
                     angrysoundlimiter = false;
                     ((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customerAngrySound();
@@ -285,7 +281,7 @@ public class SecondaryCustomerController : MonoBehaviour
             gameplayui.customercount--;
             ((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customeruianimation();
             // Reports the loss at most once, sending 1 rather than a running total.
-            if (customerlostchecker == flag)
+            if (customerlostchecker)
             {
                 customerlostchecker = false;
                 customerslost = 1;
@@ -310,8 +306,7 @@ public class SecondaryCustomerController : MonoBehaviour
         }
 
         float r = 0f;
-        bool flag = _go.transform.localScale.x < _out;
-        if (!flag)
+        if (_go.transform.localScale.x >= _out)
             while (r <= 1f)
             {
                 r += Time.deltaTime * 2f;
@@ -321,21 +316,16 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public virtual void receiveOrder(UnityScript.Lang.Array _getOrder)
     {
-        bool flag =
-            true;
-        int[] array = productIngredientsIDs;
-        int[] array2 = secondaryproductIngredientsIDs;
-        UnityScript.Lang.Array array3 = _getOrder;
         // An order is only compared when it has the same ingredient count as the dish. Each dish
         // is accepted once.
-        if (array.Length == array3.length && !receivedfirstorder)
+        if (productIngredientsIDs.Length == _getOrder.length && !receivedfirstorder)
         {
             bool same = true;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < productIngredientsIDs.Length; i++)
             {
                 // A dish is received only when every ingredient matches its slot.
-                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[i], array3[i]);
-                if (same && i == array.Length - 1)
+                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(productIngredientsIDs[i], _getOrder[i]);
+                if (same && i == productIngredientsIDs.Length - 1)
                 {
                     Debug.Log("First Order Received!");
                     receivedfirstorder = true;
@@ -346,13 +336,13 @@ public class SecondaryCustomerController : MonoBehaviour
             }
         }
 
-        if (array2.Length == array3.length && !receivedsecondorder)
+        if (secondaryproductIngredientsIDs.Length == _getOrder.length && !receivedsecondorder)
         {
             bool same = true;
-            for (int j = 0; j < array2.Length; j++)
+            for (int j = 0; j < secondaryproductIngredientsIDs.Length; j++)
             {
-                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array2[j], array3[j]);
-                if (same && j == array2.Length - 1)
+                same = same && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(secondaryproductIngredientsIDs[j], _getOrder[j]);
+                if (same && j == secondaryproductIngredientsIDs.Length - 1)
                 {
                     Debug.Log("Second Order Received!");
                     receivedsecondorder = true;
@@ -374,7 +364,7 @@ public class SecondaryCustomerController : MonoBehaviour
         }
 
         // Payment happens only once both dishes have been accepted.
-        if (receivedfirstorder == flag && receivedsecondorder == flag)
+        if (receivedfirstorder && receivedsecondorder)
             orderIsCorrect();
         else
             Debug.Log("Order not Completed Yet!");
@@ -382,15 +372,14 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public virtual void orderIsCorrect()
     {
-        float num = Time.time;
         // Seconds of patience left, rounded. Example: patience 30 served after 8.4 s gives 22,
         // which pays full price plus a tip. After 15 s it gives 15, which pays half. After 25 s it
         // gives 5, which pays a quarter. Late serves go negative and still pay a quarter.
-        int num2 = (int)Mathf.Round(customerPatience - (num - creationTime));
+        int patienceLeft = (int)Mathf.Round(customerPatience - (Time.time - creationTime));
         customersserved = 1;
         ((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).customersServed(customersserved);
         // Only this tier pays the tip of 10.
-        if (num2 >= 20)
+        if (patienceLeft >= 20)
         {
             tip = 10;
             ((gameplayui)GameObject.Find("UIHandler").GetComponent(typeof(gameplayui))).tipCollection(tip);
@@ -460,7 +449,7 @@ public class SecondaryCustomerController : MonoBehaviour
                 patienceBarBG.SetActive(false);
             }
         }
-        else if (num2 < 20 && num2 >= 10)
+        else if (patienceLeft < 20 && patienceLeft >= 10)
         {
             finalMoney = (((ProductManager)
                 availableProducts[customerNeeds].GetComponent(
@@ -524,7 +513,7 @@ public class SecondaryCustomerController : MonoBehaviour
                 patienceBarBG.SetActive(false);
             }
         }
-        else if (num2 < 10)
+        else if (patienceLeft < 10)
         {
             // Integer division rounds down. Example: a price total of 15 pays 3.
             finalMoney = (((ProductManager)
@@ -603,33 +592,31 @@ public class SecondaryCustomerController : MonoBehaviour
 
     public virtual void animateCustomerLeaving()
     {
-        bool flag =
-            true;
-        if (increment == flag)
+        if (increment)
         {
             // Moves 1 unit per second. With the 0.4 range, each rise or fall takes about 0.4 s.
-            float num = transform.position.y + 0.1f * Time.deltaTime * 10f;
+            float y = transform.position.y + 0.1f * Time.deltaTime * 10f;
             Vector3 position = transform.position;
-            float num2 = (position.y = num);
-            Vector3 vector = (transform.position = position);
+            position.y = y;
+            transform.position = position;
         }
 
-        if (decrement == flag)
+        if (decrement)
         {
-            float num3 = transform.position.y - 0.1f * Time.deltaTime * 10f;
-            Vector3 position2 = transform.position;
-            float num4 = (position2.y = num3);
-            Vector3 vector2 = (transform.position = position2);
+            float y = transform.position.y - 0.1f * Time.deltaTime * 10f;
+            Vector3 position = transform.position;
+            position.y = y;
+            transform.position = position;
         }
 
-        // Reversal happens at a or b. A position outside that range keeps moving until it reaches
-        // one of them.
-        if (transform.position.y >= a)
+        // Reversal happens at bobTopY or bobBottomY. A position outside that range keeps moving until
+        // it reaches one of them.
+        if (transform.position.y >= bobTopY)
         {
             increment = false;
             decrement = true;
         }
-        else if (transform.position.y <= b)
+        else if (transform.position.y <= bobBottomY)
         {
             increment = true;
             decrement = false;
@@ -649,8 +636,6 @@ public class SecondaryCustomerController : MonoBehaviour
         StartCoroutine(animate(Time.time, requestBubble, 1.5f, 2.15f));
         yield return new WaitForSeconds(0.4f);
         float t = 0f;
-        bool flag =
-            true;
         while (t <= 1f)
         {
             // t grows by 0.4 per second, so the walk takes about 2.5 s. SmoothStep eases the x
@@ -659,16 +644,16 @@ public class SecondaryCustomerController : MonoBehaviour
             t += Time.deltaTime * 0.4f;
             if (name == "Left1")
             {
-                float num = (Mathf.SmoothStep(((MainGameController)
+                float x = Mathf.SmoothStep(((MainGameController)
                         gameController.GetComponent(
                             typeof(MainGameController)
                         )).seatPositions[
                         0
-                    ].x, -12.5f, t));
-                Vector3 position = (transform.position);
-                float num2 = (position.x = num);
-                Vector3 vector = (transform.position = position);
-                leavingcustomer = flag;
+                    ].x, -12.5f, t);
+                Vector3 position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 // At the end of the walk the seat at index mySeat is freed, so mySeat must match
                 // the seat the customer took. The object is then destroyed.
                 if (!(t < 1f))
@@ -682,16 +667,16 @@ public class SecondaryCustomerController : MonoBehaviour
             }
             else if (name == "Left2")
             {
-                float num3 = (Mathf.SmoothStep(((MainGameController)
+                float x = Mathf.SmoothStep(((MainGameController)
                         gameController.GetComponent(
                             typeof(MainGameController)
                         )).seatPositions[
                         1
-                    ].x, -12.5f, t));
-                Vector3 position2 = (transform.position);
-                float num4 = (position2.x = num3);
-                Vector3 vector2 = (transform.position = position2);
-                leavingcustomer = flag;
+                    ].x, -12.5f, t);
+                Vector3 position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if (!(t < 1f))
                 {
                     ((MainGameController)
@@ -703,16 +688,16 @@ public class SecondaryCustomerController : MonoBehaviour
             }
             else if (name == "Right1")
             {
-                float num5 = (Mathf.SmoothStep(((MainGameController)
+                float x = Mathf.SmoothStep(((MainGameController)
                         gameController.GetComponent(
                             typeof(MainGameController)
                         )).seatPositions[
                         2
-                    ].x, 12.5f, t));
-                Vector3 position3 = (transform.position);
-                float num6 = (position3.x = num5);
-                Vector3 vector3 = (transform.position = position3);
-                leavingcustomer = flag;
+                    ].x, 12.5f, t);
+                Vector3 position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if (!(t < 1f))
                 {
                     ((MainGameController)
@@ -724,16 +709,16 @@ public class SecondaryCustomerController : MonoBehaviour
             }
             else if (name == "Right2")
             {
-                float num7 = (Mathf.SmoothStep(((MainGameController)
+                float x = Mathf.SmoothStep(((MainGameController)
                         gameController.GetComponent(
                             typeof(MainGameController)
                         )).seatPositions[
                         3
-                    ].x, 12.5f, t));
-                Vector3 position4 = (transform.position);
-                float num8 = (position4.x = num7);
-                Vector3 vector4 = (transform.position = position4);
-                leavingcustomer = flag;
+                    ].x, 12.5f, t);
+                Vector3 position = transform.position;
+                position.x = x;
+                transform.position = position;
+                leavingcustomer = true;
                 if (!(t < 1f))
                 {
                     ((MainGameController)
