@@ -19,8 +19,6 @@ public class Levelsjava : MonoBehaviour
 
     public virtual void Update()
     {
-        bool go = true;
-
         // Searches by tag every frame until a controller exists, so one that appears after this
         // object starts is still found.
         if (gamecontroller == null)
@@ -36,7 +34,7 @@ public class Levelsjava : MonoBehaviour
         if (gamecontroller != null)
         {
             // Level checks run only while the controller has endLevelChecking set.
-            if (((MainGameController)gamecontroller.GetComponent(typeof(MainGameController))).endLevelChecking == go)
+            if (((MainGameController)gamecontroller.GetComponent(typeof(MainGameController))).endLevelChecking)
             {
                 LevelDeterminer(leveldeterminerui.currentLevel);
             }
@@ -45,14 +43,14 @@ public class Levelsjava : MonoBehaviour
 
 
     /// <summary>
-    /// a is the level number, and values outside 1 to 12 do nothing.
+    /// Values of level outside 1 to 12 do nothing.
     /// </summary>
-    public virtual void LevelDeterminer(int a)
+    public virtual void LevelDeterminer(int level)
     {
         // Customers seen this level come from the controller, and the waiting count comes from
         // gameplayui.
         totalcustomers = ((MainGameController)gamecontroller.GetComponent(typeof(MainGameController))).customercount;
-        switch (a)
+        switch (level)
         {
             // The threshold is the level plus 7: level 1 needs more than 8 customers, level 12
             // more than 19. Goals are 120, 140 and 160, then 180 for levels 4 to 6, then 200, 220

@@ -588,8 +588,7 @@ public class MainGameController : MonoBehaviour
 		{
 			// The step is a fixed 0.05 units per frame, not scaled by time. At the 50 fps target
 			// set in Init, that is 2.5 units per second toward the seat.
-			float step =  0;
-			step +=0.05f;
+			float step = 0.05f;
 			firstleftcustomer.transform.position = Vector3.MoveTowards(firstleftcustomer.transform.position, seatPositions[0], step);
 			
 			// increment and decrement are shared by all four seats. Whichever customer reaches a
@@ -649,8 +648,7 @@ public class MainGameController : MonoBehaviour
 	if(secondleftcustomer == null)secondleftcustomer = GameObject.Find("Left2");
 	if(secondleftcustomer != null)
 		{
-			float step =  0;
-			step +=0.05f;
+			float step = 0.05f;
 			secondleftcustomer.transform.position = Vector3.MoveTowards(secondleftcustomer.transform.position, seatPositions[1], step);
 				
 			if(increment == true)
@@ -701,8 +699,7 @@ public class MainGameController : MonoBehaviour
 	if(firstrightcustomer == null)firstrightcustomer = GameObject.Find("Right1");
 	if(firstrightcustomer != null)
 		{
-			float step =  0;
-			step +=0.05f;
+			float step = 0.05f;
 			firstrightcustomer.transform.position = Vector3.MoveTowards(firstrightcustomer.transform.position, seatPositions[2], step);
 				
 			if(increment == true)
@@ -755,8 +752,7 @@ public class MainGameController : MonoBehaviour
 	if(secondrightcustomer == null)secondrightcustomer = GameObject.Find("Right2");
 	if(secondrightcustomer != null)
 		{
-			float step =  0;
-			step +=0.05f;
+			float step = 0.05f;
 			secondrightcustomer.transform.position = Vector3.MoveTowards(secondrightcustomer.transform.position, seatPositions[3], step);
 				
 			if(increment == true)
@@ -829,7 +825,7 @@ public class MainGameController : MonoBehaviour
 		// prefix as the money earned.
 		moneyText.GetComponent<TextMesh>().text = "$"+totalMoneyMade;
 		missionText.GetComponent<TextMesh>().text = "$"+mission;
-		timeText.GetComponent<TextMesh>().text = remainingTime as string;
+		timeText.GetComponent<TextMesh>().text = remainingTime;
 	}
 	
 	public virtual void manageClock()

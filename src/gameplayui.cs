@@ -50,13 +50,13 @@ public class gameplayui : MonoBehaviour
 	
 	public Image whiteLine;
 	
-	public bool w = true;
+	public bool growToFirstStar = true;
 	
-	public bool x = true;
+	public bool growToSecondStar = true;
 	
-	public bool y = true;
+	public bool growToThirdStar = true;
 	
-	public bool z = true;
+	public bool growToFourthStar = true;
 	
 	public GameObject fireworks;
 	
@@ -105,7 +105,7 @@ public class gameplayui : MonoBehaviour
 		goalcanvas.SetActive(true);
 		setGoalText();
 		// The goal screen stays up for 4 seconds before play starts.
-		StartCoroutine((IEnumerator)endGoalCanvas());
+		StartCoroutine(endGoalCanvas());
 	}
 	
 	public virtual void nextLevel()
@@ -485,20 +485,20 @@ public class gameplayui : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Lerp with t = 1 returns a, so the loop runs once and snaps the scale straight to a with no
-	/// animation over frames.
+	/// Lerp with t = 1 returns target, so the loop runs once and snaps the scale straight to target
+	/// with no animation over frames.
 	/// </summary>
-	public virtual void cutterui(float a)
+	public virtual void cutterui(float target)
 	{
-		while (whiteline.transform.localScale.x > a)
+		while (whiteline.transform.localScale.x > target)
 		{
-			float value = Mathf.Lerp(whiteline.transform.localScale.x, a, 1);
+			float value = Mathf.Lerp(whiteline.transform.localScale.x, target, 1);
 			Vector3 vector = whiteline.transform.localScale;
 			vector.x = value;
 			whiteline.transform.localScale = vector;
 			// starter is cleared only on an exact match, which the snap above gives, so Update
 			// stops cutting after one frame.
-			if (whiteline.transform.localScale.x == a)
+			if (whiteline.transform.localScale.x == target)
 			{
 				starter = false;
 			}
@@ -511,34 +511,31 @@ public class gameplayui : MonoBehaviour
 	/// </summary>
 	public virtual void starschecking()
 	{
-		// w, x, y and z start true; reaching the next star clears the flag of the one before it,
+		// The growTo flags start true; reaching the next star clears the flag of the one before it,
 		// so only the highest star reached keeps pushing the bar.
-		bool chk = true;
 		float velocity = 0;
-		if (MainGameController.totalMoneyMade >= firststarprice && w == chk)
+		if (MainGameController.totalMoneyMade >= firststarprice && growToFirstStar)
 		{
 			firstStar.gameObject.SetActive(true);
-			float current = 0;
 			// The SmoothDamp result is scaled by deltaTime, so the bar grows in small steps each
 			// frame and is clamped at the mark below.
 			velocity = 3f;
-			float value = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(current, 0.31f, ref velocity, 1) * Time.deltaTime * 8);
+			float value = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(0, 0.31f, ref velocity, 1) * Time.deltaTime * 8);
 			Vector3 scale1 = whiteLine.transform.localScale;
 			scale1.x = value;
 			whiteLine.transform.localScale = scale1;
 			// Clamps overshoot so the bar stops exactly at the first-star mark.
 			if (!(whiteLine.transform.localScale.x < 0.31f))
 			{
-				float value1 = 0.31f;
 				Vector3 scale2 = whiteLine.transform.localScale;
-				scale2.x = value1;
+				scale2.x = 0.31f;
 				whiteLine.transform.localScale = scale2;
 			}
 		}
-		if (MainGameController.totalMoneyMade >= secondstarprice && x == chk)
+		if (MainGameController.totalMoneyMade >= secondstarprice && growToSecondStar)
 		{
 			secondStar.gameObject.SetActive(true);
-			w = false;
+			growToFirstStar = false;
 			// velocity may still hold the value the first star's SmoothDamp call left in it, since
 			// it is passed by ref.
 			float value1 = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(0.31f, 0.52f, ref velocity, 1) * Time.deltaTime * 3);
@@ -547,42 +544,39 @@ public class gameplayui : MonoBehaviour
 			whiteLine.transform.localScale = scale3;
 			if (!(whiteLine.transform.localScale.x < 0.52f))
 			{
-				float value2 = 0.52f;
 				Vector3 scale4 = whiteLine.transform.localScale;
-				scale4.x = value2;
+				scale4.x = 0.52f;
 				whiteLine.transform.localScale = scale4;
 			}
 		}
-		if (MainGameController.totalMoneyMade >= thirdstarprice && y == chk)
+		if (MainGameController.totalMoneyMade >= thirdstarprice && growToThirdStar)
 		{
 			thirdStar.gameObject.SetActive(true);
-			x = false;
+			growToSecondStar = false;
 			float value2 = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(0.52f, 0.73f, ref velocity, 1) * Time.deltaTime * 2);
 			Vector3 scale5 = whiteLine.transform.localScale;
 			scale5.x = value2;
 			whiteLine.transform.localScale = scale5;
 			if (!(whiteLine.transform.localScale.x < 0.73f))
 			{
-				float value3 = 0.73f;
 				Vector3 scale6 = whiteLine.transform.localScale;
-				scale6.x = value3;
+				scale6.x = 0.73f;
 				whiteLine.transform.localScale = scale6;
 			}
 		}
-		if (MainGameController.totalMoneyMade >= fourthstarprice && z == chk)
+		if (MainGameController.totalMoneyMade >= fourthstarprice && growToFourthStar)
 		{
 			fourthStar.gameObject.SetActive(true);
-			y = false;
-			// z is never cleared, so this keeps running each frame, held at 1 by the clamp.
+			growToThirdStar = false;
+			// growToFourthStar is never cleared, so this keeps running each frame, held at 1 by the clamp.
 			float value3 = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(0.73f, 1, ref velocity, 1) * Time.deltaTime * 1);
 			Vector3 scale7 = whiteLine.transform.localScale;
 			scale7.x = value3;
 			whiteLine.transform.localScale = scale7;
 			if (!(whiteLine.transform.localScale.x < 1))
 			{
-				int val = 1;
 				Vector3 scale8 = whiteLine.transform.localScale;
-				scale8.x = val;
+				scale8.x = 1;
 				whiteLine.transform.localScale = scale8;
 			}
 		}
@@ -669,19 +663,19 @@ public class gameplayui : MonoBehaviour
 	/// Tips, served and lost totals only ever grow by the given amounts, and the next scene load
 	/// resets them.
 	/// </summary>
-	public virtual void tipCollection(int a)
+	public virtual void tipCollection(int amount)
 	{
-		tipcollection = tipcollection + a;
+		tipcollection = tipcollection + amount;
 	}
 	
-	public virtual void customersServed(int b)
+	public virtual void customersServed(int count)
 	{
-		customersserved = customersserved + b;
+		customersserved = customersserved + count;
 	}
 	
-	public virtual void customersLost(int c)
+	public virtual void customersLost(int count)
 	{
-		customerslost = customerslost + c;
+		customerslost = customerslost + count;
 	}
 	
 	public virtual void Update()
