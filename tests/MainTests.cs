@@ -6,7 +6,7 @@ using Xunit;
 public class MainTests
 {
 	[Fact]
-	public void G1_LevelIntroShowsTheGoalAndUnlocksThenStartsTheController()
+	public void LevelIntroShowsTheGoalAndUnlocksThenStartsTheController()
 	{
 		var game = new Game();
 		game.StartLevel(12, 1);
@@ -25,7 +25,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G2_CustomersComeToAFreeSeatAndWaitThere()
+	public void CustomersComeToAFreeSeatAndWaitThere()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
@@ -44,7 +44,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G3_ImpatientThenAngryThenLost()
+	public void ImpatientThenAngryThenLost()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
@@ -79,7 +79,7 @@ public class MainTests
 	[InlineData(9, 5, "0", "1")]
 	[InlineData(10, 5, "0", "1")]
 	[InlineData(4, 5, "0", "1")]
-	public void G3_ServedAsTheBarRunsOutIsServedOrLostOnce(int seed, float lastWait, string served, string lost)
+	public void ServedAsTheBarRunsOutIsServedOrLostOnce(int seed, float lastWait, string served, string lost)
 	{
 		var game = new Game();
 		game.StartLevel(4, seed);
@@ -99,7 +99,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G4_PlateOnceAndIngredientsStackOnItOrAreThrownAway()
+	public void PlateOnceAndIngredientsStackOnItOrAreThrownAway()
 	{
 		var game = new Game();
 		game.StartLevel(3, 1);
@@ -120,7 +120,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G5_PattyCooksAndGoesOnThePlate()
+	public void PattyCooksAndGoesOnThePlate()
 	{
 		var game = new Game();
 		game.StartLevel(1, 1);
@@ -141,7 +141,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G6_BurnedPattyGoesBackOrIntoTheTrash()
+	public void BurnedPattyGoesBackOrIntoTheTrash()
 	{
 		var game = new Game();
 		game.StartLevel(1, 1);
@@ -158,7 +158,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void G7_ServedBurgerPaysByTimeLeftAndTheCustomerLeaves()
+	public void ServedBurgerPaysByTimeLeftAndTheCustomerLeaves()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
@@ -182,7 +182,7 @@ public class MainTests
 public class MainTests2
 {
 	[Fact]
-	public void G8_ColaGoesBackOrIsPaidForAndANewOneComes()
+	public void ColaGoesBackOrIsPaidForAndANewOneComes()
 	{
 		var game = new Game();
 		game.StartLevel(1, 2);
@@ -201,7 +201,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G9_ChipsCookAndFriesArePaidFor()
+	public void ChipsCookAndFriesArePaidFor()
 	{
 		var game = new Game();
 		game.StartLevel(4, 10);
@@ -218,7 +218,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G9_OnePacketBetweenTwoCustomersFillsOneOrder()
+	public void OnePacketBetweenTwoCustomersFillsOneOrder()
 	{
 		var game = new Game();
 		game.StartLevel(4, 17);
@@ -231,7 +231,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G10_TwoItemCustomerPaysOnlyWhenBothCame()
+	public void TwoItemCustomerPaysOnlyWhenBothCame()
 	{
 		var game = new Game();
 		game.StartLevel(2, 4);
@@ -245,7 +245,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G11_WrongPlateIsRefusedAndTheRightOneLaterTaken()
+	public void WrongPlateIsRefusedAndTheRightOneLaterTaken()
 	{
 		var game = new Game();
 		game.StartLevel(4, 4);
@@ -266,7 +266,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G11_BurgerWithOnlyOneRightLayerIsRefused()
+	public void BurgerWithOnlyOneRightLayerIsRefused()
 	{
 		var game = new Game();
 		game.StartLevel(3, 4);
@@ -280,7 +280,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G12_TrashTakesThePlateTheFriesAndTheCola()
+	public void TrashTakesThePlateTheFriesAndTheCola()
 	{
 		var game = new Game();
 		game.StartLevel(4, 1);
@@ -303,7 +303,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G13_TappingACoinAddsItsAmountAndShowsItRising()
+	public void TappingACoinAddsItsAmountAndShowsItRising()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
@@ -325,7 +325,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G14_HudShowsClockMoneyAndCounts()
+	public void HudShowsClockMoneyAndCounts()
 	{
 		var game = new Game();
 		game.StartLevel(1, 1);
@@ -339,7 +339,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G15_PauseStopsGameTimeAndTheFryingSound()
+	public void PauseStopsGameTimeAndTheFryingSound()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);
@@ -357,7 +357,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G16_RestartResetsTheMoneyAndMainMenuAsksForTheAd()
+	public void RestartResetsTheMoneyAndMainMenuAsksForTheAd()
 	{
 		var game = new Game();
 		game.StartLevel(2, 4);
@@ -376,7 +376,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G17_LevelLostWhenEveryCustomerLeftUnserved()
+	public void LevelLostWhenEveryCustomerLeftUnserved()
 	{
 		var game = new Game();
 		game.StartLevel(1, 2);
@@ -392,7 +392,7 @@ public class MainTests2
 	}
 
 	[Fact]
-	public void G18_WonLevelOpensTheNextOne()
+	public void WonLevelOpensTheNextOne()
 	{
 		var game = new Game();
 		game.StartLevel(1, 3);

@@ -8,7 +8,7 @@ public class MenuTests
 	static bool Shown(string name) => Game.Find(name).GetComponent<Image>().enabled;
 
 	[Fact]
-	public void M1_MenuOpensWithMusicAndOnlyTheSoundOnIcon()
+	public void MenuOpensWithMusicAndOnlyTheSoundOnIcon()
 	{
 		var game = new Game();
 		Assert.Contains("sound: menu music", game.Output);
@@ -17,7 +17,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_PlayShowsTheSelectionAndSelectLevelTheLevels()
+	public void PlayShowsTheSelectionAndSelectLevelTheLevels()
 	{
 		var game = new Game();
 		game.Run("press Play");
@@ -29,7 +29,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_SoundOffPausesTheMusicAndSoundOnResumesIt()
+	public void SoundOffPausesTheMusicAndSoundOnResumesIt()
 	{
 		var game = new Game();
 		game.Run("press Sound off");
@@ -43,7 +43,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_LinksOpenTheDeveloperPageAndTheGamesOwnStorePage()
+	public void LinksOpenTheDeveloperPageAndTheGamesOwnStorePage()
 	{
 		var game = new Game();
 		game.Run("press More apps", "press Rate us");
@@ -55,7 +55,7 @@ public class MenuTests
 		.Select(n => Game.Find("Level " + n).GetComponent<Image>().sprite.name).ToArray();
 
 	[Fact]
-	public void M5_LevelListMarksLevelOneWhenNothingIsReachedAndEveryLevelUpToTheHighest()
+	public void LevelListMarksLevelOneWhenNothingIsReachedAndEveryLevelUpToTheHighest()
 	{
 		var game = new Game();
 		game.Run("press Play", "press Select level");
@@ -67,7 +67,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_ChoosingALevelKeepsItRaisesXAndStartsTheMainScene()
+	public void ChoosingALevelKeepsItRaisesXAndStartsTheMainScene()
 	{
 		var game = new Game();
 		game.Run("press Play", "press Select level", "press Level 3", "wait 0.1");
