@@ -568,7 +568,8 @@ public class gameplayui : MonoBehaviour
 		{
 			fourthStar.gameObject.SetActive(true);
 			growToThirdStar = false;
-			// growToFourthStar is never cleared, so this keeps running each frame, held at 1 by the clamp.
+			// growToFourthStar is never cleared, so this keeps running each frame, held at 1 by the
+			// clamp.
 			float value3 = whiteLine.transform.localScale.x + (Mathf.SmoothDamp(0.73f, 1, ref velocity, 1) * Time.deltaTime * 1);
 			Vector3 scale7 = whiteLine.transform.localScale;
 			scale7.x = value3;
